@@ -1,0 +1,19 @@
+using SyleNix.DALContainer;
+using SyleNix.IBLL;
+using SyleNix.IDAL;
+using SyleNix.Model.Entity;
+
+namespace SyleNix.BLL
+{
+    /// <summary>
+    /// 红外检测相关业务
+    /// </summary>
+    public class InfraredLogService : BaseService<InfraredLog>, IinfraredLogService
+    {
+        private IinfraredLogDAL IinfrareLogDAL = Container.Resolve<IinfraredLogDAL>();
+        public override void SetDal()
+        {
+            Dal = IinfrareLogDAL;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SyleNix.Model.Request
+{
+    public class QueryByID
+    {
+        /// <summary>
+        /// Key of the target record.
+        /// </summary>
+        public int Id { get; set; }
+    }
+}

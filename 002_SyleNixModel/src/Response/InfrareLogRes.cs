@@ -1,0 +1,17 @@
+namespace SyleNix.Model.Response
+{
+    public class InfrareLogRes
+    {
+        /// <summary>
+        /// Flat view of InfraredLog, with times as strings and IsAlert non-nullable.
+        /// </summary>
+        public string InfrareName { get; set; }
+        public string InfrarePoint { get; set; }
+        public string Val { get; set; }
+        public int IsAlert { get; set; }
+        public string LimitMax { get; set; }
+        public string Dt { get; set; }
+        public string StartTime { get; set; }
+        public string ImgUrl { get; set; }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Web;
+using System.Web.Http;
+using SyleNix.Common.AuthHelp;
+
+namespace SyleNix.WebApi.Controllers
+{
+    public class LoginController : ApiController
+    {
+
+        [NonAction]
+        public LoginResult GetToken(LoginRequest request)
+        {
+            LoginResult lr = new LoginResult();
+
+            if (request.UserName == "admin" && request.Password == "<PASSWORD>")
+            {
+                try
+                {
+                    var payload = new Dictionary<string, object>()
+                    {
+                        {"username","admin"},
+                        {"exp",DateTimeOffset.UtcNow.AddSeconds(100).ToUnixTimeSeconds()},
+                    };
+                    lr.Token = JwtToken.CreateJWT(payload);
+                    lr.Success = true;
+                }
+                catch (Exception ex)
+                {
+                    lr.Message = ex.Message;
+                    lr.Success = false;
+                }
+            }
+            else
+            {
+                lr.Message = "fail";
+                lr.Success = false;
+            }
+
+            return lr;
+        }
+    }
+}

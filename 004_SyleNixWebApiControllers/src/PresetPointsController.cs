@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Web;
+using System.Web.Http;
+using SyleNix.BLLContainer;
+using SyleNix.Common;
+using SyleNix.IBLL;
+using SyleNix.Model.Entity;
+using SyleNix.Model.Request;
+using SyleNix.Model.Response;
+
+namespace SyleNix.WebApi.Controllers
+{
+    public class PresetPointsController : ApiController
+    {
+        IPresetPointsService presetPointsService = Container.Resolve<IPresetPointsService>();
+        IinfraredService iinfraredService = Container.Resolve<IinfraredService>();
+        IMethaneService methaneService = Container.Resolve<IMethaneService>();
+
+        [HttpPost]
+        public ResultModel<List<PresetPointsRes>> GetAll(PresetPointsQuery request)
+        {
+            int totalCount;
+            var result = new ResultModel<List<PresetPointsRes>>();
+            var muMsgs = new List<PresetPoints>();
+            var resp = new List<PresetPointsRes>();
+            int current = request.Current > 0 ? request.Current : 1;//当前页
+            int pageSize = request.PageSize > 0 ? request.PageSize : 1000;//页大小
+            Expression<Func<PresetPoints, string>> order = u => u.PointNo;
+            bool isOrder = true;
+
+
+            Expression<Func<PresetPoints, bool>> where = c => true;
+            if (request.Site == 91)
+            {
+                where = where.And(c => c.DeviceId == 5 || c.DeviceId == 10);
+            }
+            else
+            {
+                where = where.And(c => c.DeviceId != 5 && c.DeviceId != 10);
+            }
+
+            if (request.PointNo != null)
+            {
+                where = where.And(c => c.PointNo.Contains(request.PointNo));
+            }
+            if (request.PointName != null)
+            {
+                where = where.And(c => c.PointName.Contains(request.PointName));
+            }
+            if (request.DeviceId != null)
+            {
+                where = where.And(c => c.DeviceId == request.DeviceId);
+            }
+            if (request.DeviceType != null)
+            {
+                where = where.And(c => c.DeviceType == request.DeviceType);
+            }
+            
+
+            try
+            {
+
+                muMsgs = presetPointsService.GetModelsByPage(pageSize, current, isOrder, order, where, out totalCount).ToList();
+                var infraredResult = iinfraredService.GetModels(x => true).ToList();
+                var infraredResult_methane = methaneService.GetModels(x => true).ToList();
+
+                foreach (var item in muMsgs)
+                {
+                    var model = new PresetPointsRes
+                    {
+                        Id = item.Id,
+                        DeviceId = (int)item.DeviceId,
+                        PointNo = item.PointNo,
+                        PointName = item.PointName,
+                        LimitMax = item.LimitMax,
+                        Axis3D = item.Axis3D,
+                        DeviceType = (int)item.DeviceType
+
+                    };
+                    if (model.DeviceType == 1)
+                    {
+                        model.DeviceName = infraredResult.Where(x => x.Id == model.DeviceId).FirstOrDefault().InfraredName;
+                    }
+                    else
+                    {
+                        model.DeviceName = infraredResult_methane.Where(x => x.Id == model.DeviceId).FirstOrDefault().MethaneName;
+                    }
+                    resp.Add(model);
+
+                }
+
+            }
+            catch (Exception ex)
+            {
+                result.code = 201;
+                result.msg = ex.ToString();
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                return result;
+            }
+
+            result.data = resp;
+            result.total = totalCount;
+            return result;
+        }
+
+
+        [HttpPost]
+        public ResultModel Add(PresetPoints model)
+        {
+
+            var result = new ResultModel();
+            try
+            {
+                presetPointsService.Add(model);
+            }
+            catch (Exception ex)
+            {
+                result.code = 201;
+                result.msg = ex.ToString();
+            }
+
+            return result;
+        }
+
+        [HttpPost]
+        public ResultModel Delete(QueryByID request)
+        {
+            var result = new ResultModel();
+            try
+            {
+                presetPointsService.Delete(request.Id);
+            }
+            catch (Exception ex)
+            {
+                result.code = 201;
+                result.msg = ex.ToString();
+            }
+
+            return result;
+        }
+
+        [HttpPost]
+        public ResultModel Update(PresetPoints model)
+        {
+
+            var result = new ResultModel();
+            try
+            {
+                presetPointsService.Update(model);
+            }
+            catch (Exception ex)
+            {
+                result.code = 201;
+                result.msg = ex.ToString();
+            }
+
+            return result;
+        }
+
+    }
+}
