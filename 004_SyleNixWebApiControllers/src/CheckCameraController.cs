@@ -12,7 +12,6 @@ using SyleNix.BLLContainer;
 using SyleNix.IBLL;
 using SyleNix.WebApi.Filter;
 using System.Linq.Expressions;
-using System.Web.Http.Cors;
 
 namespace SyleNix.WebApi.Controllers
 {

@@ -11,7 +11,6 @@ using SyleNix.Common;
 using SyleNix.BLLContainer;
 using SyleNix.IBLL;
 using SyleNix.WebApi.Filter;
-using System.Web.Http.Cors;
 using System.Linq.Expressions;
 
 namespace SyleNix.WebApi.Controllers

@@ -1,0 +1,1 @@
+<%@ Application Inherits="SyleNix.WebApi.WebApiApplication" Language="C#" %>

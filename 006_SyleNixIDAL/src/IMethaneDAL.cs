@@ -1,0 +1,8 @@
+using SyleNix.Model.Entity;
+
+namespace SyleNix.IDAL
+{
+    public interface IMethaneDAL : IBaseDAL<Methane>
+    {
+    }
+}

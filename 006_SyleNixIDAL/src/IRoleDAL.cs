@@ -1,0 +1,8 @@
+using SyleNix.Model.Entity;
+
+namespace SyleNix.IDAL
+{
+    public interface IRoleDAL : IBaseDAL<Role>
+    {
+    }
+}
