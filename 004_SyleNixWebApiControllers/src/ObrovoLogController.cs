@@ -131,8 +131,8 @@ namespace SyleNix.WebApi.Controllers
                         var patriarch = (HSSFPatriarch)sheet.CreateDrawingPatriarch();
                         var anchor = new HSSFClientAnchor(
                              dx1: 0, dy1: 0, dx2: 0, dy2: 0,
-                             col1: 6, row1: rowIndex - 1,
-                             col2: 7, row2: rowIndex);
+                             col1: 5, row1: rowIndex - 1,
+                             col2: 6, row2: rowIndex);
                         //当单元格比较小时，图片显示不全（因为图片是默认大小的）
                         // col2为图片的x右边界（通过列）、row2为图片的下边界
                         //row2需要+1 （让其下边界超过当前行，这样才能显示整行）
@@ -140,7 +140,7 @@ namespace SyleNix.WebApi.Controllers
                     }
                     catch
                     {
-                        rowTemp.CreateCell(6, CellType.String).SetCellValue(item.ImgUrl);
+                        rowTemp.CreateCell(5, CellType.String).SetCellValue(item.ImgUrl);
                     }
 
                 }

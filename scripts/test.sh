@@ -1,0 +1,6 @@
+#!/usr/bin/env bash
+# Installs what is missing, starts the services with a fresh test database, builds and runs the tests.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+bash scripts/setup.sh sylenix_test fresh
+dotnet test 010_SyleNixTests/SyleNix.Tests.csproj
