@@ -26,6 +26,9 @@ namespace SyleNix.Tests
 
         static Api()
         {
+            // Unhosted, Mono's System.Web would otherwise swap in its web configuration (without App.config's
+            // settings) the first time HttpUtility asks for the encoder.
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
             Client = new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://localhost/api/") };
