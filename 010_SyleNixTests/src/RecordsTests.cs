@@ -1,5 +1,8 @@
+using System;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Web.Mvc;
+using SyleNix.Common;
 using SyleNix.WebApi.Controllers;
 using Xunit;
 
@@ -87,18 +90,23 @@ namespace SyleNix.Tests
         }
 
         [Fact]
-        public void PresetPointsCarryTheirDeviceNames()
+        public void PresetPointsCarryTheirDeviceNamesAndAreSplitBySite91()
         {
-            Api.Sql("DELETE FROM \"PresetPoints\"");
-            int infrared = (int)Api.Sql("INSERT INTO \"Infrared\" (\"InfraredName\") VALUES ('红外南') RETURNING \"Id\"");
-            int methane = (int)Api.Sql("INSERT INTO \"Methane\" (\"MethaneName\") VALUES ('甲烷北') RETURNING \"Id\"");
-            Api.Post("PresetPoints/Add", new { DeviceId = infrared, DeviceType = 1, PointNo = "A1", PointName = "入口" });
-            Api.Post("PresetPoints/Add", new { DeviceId = methane, DeviceType = 2, PointNo = "A2", PointName = "出口" });
+            foreach (var table in new[] { "PresetPoints", "Infrared", "Methane" })
+            {
+                Api.Sql("DELETE FROM \"" + table + "\"");
+            }
+            Api.Sql("INSERT INTO \"Infrared\" (\"Id\", \"InfraredName\") VALUES (5, '泾阳红外'), (21, '红外南')");
+            Api.Sql("INSERT INTO \"Methane\" (\"Id\", \"MethaneName\") VALUES (22, '甲烷北')");
+            Api.Post("PresetPoints/Add", new { DeviceId = 21, DeviceType = 1, PointNo = "A1", PointName = "入口" });
+            Api.Post("PresetPoints/Add", new { DeviceId = 22, DeviceType = 2, PointNo = "A2", PointName = "出口" });
+            Api.Post("PresetPoints/Add", new { DeviceId = 5, DeviceType = 1, PointNo = "B1", PointName = "泾阳入口" });
 
             var list = Api.Post("PresetPoints/GetAll", new { });
             Assert.Equal(new[] { "红外南", "甲烷北" }, list["data"].Select(d => (string)d["DeviceName"]));
+            Assert.Equal("泾阳红外", (string)Api.Post("PresetPoints/GetAll", new { Site = 91 })["data"].Single()["DeviceName"]);
             int id = (int)list["data"][1]["Id"];
-            Api.Post("PresetPoints/Update", new { Id = id, DeviceId = methane, DeviceType = 2, PointNo = "A2", PointName = "出口二" });
+            Api.Post("PresetPoints/Update", new { Id = id, DeviceId = 22, DeviceType = 2, PointNo = "A2", PointName = "出口二" });
             Assert.Equal("出口二", (string)Api.Post("PresetPoints/GetAll", new { PointNo = "A2" })["data"].Single()["PointName"]);
             Api.Post("PresetPoints/Delete", new { Id = id });
             Assert.Equal(1, (int)Api.Post("PresetPoints/GetAll", new { })["total"]);
@@ -168,6 +176,16 @@ namespace SyleNix.Tests
             var device = Api.Post("Device/GetAll")["data"].Single();
             Assert.Equal("D1", (string)device["DeviceNo"]);
             Assert.Equal("1", (string)device["DeviceType"]);
+        }
+
+        [Fact]
+        public void AndKeepsBothConditionsOverOneParameter()
+        {
+            Expression<Func<int, bool>> positive = x => x > 0;
+            var both = positive.And(y => y < 10);
+            Assert.Single(both.Parameters);
+            Assert.DoesNotContain("Invoke", both.ToString());
+            Assert.Equal(new[] { false, true, false }, new[] { 0, 5, 10 }.Select(both.Compile()));
         }
 
         [Fact]
