@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.IO;
 using System.Net.Sockets;
 using System.Threading;
 
@@ -26,8 +25,8 @@ namespace SyleNix.Common
                 byte[] request = { (byte)(id >> 8), (byte)id, 0, 0, 0, 6, (byte)type, 3, (byte)(start >> 8), (byte)start, 0, 2 };
                 stream.Write(request, 0, request.Length);
 
-                byte[] header = ReadExactly(stream, 7);
-                byte[] pdu = ReadExactly(stream, ((header[4] << 8) | header[5]) - 1);
+                byte[] header = StreamTool.ReadExactly(stream, 7);
+                byte[] pdu = StreamTool.ReadExactly(stream, ((header[4] << 8) | header[5]) - 1);
                 if ((pdu[0] & 0x80) != 0)
                 {
                     throw new Exception("Modbus 读取地址 " + address + " 失败，异常码 " + pdu[1]);
@@ -39,22 +38,6 @@ namespace SyleNix.Common
                 int bits = (pdu[2] << 24) | (pdu[3] << 16) | (pdu[4] << 8) | pdu[5];
                 return BitConverter.ToSingle(BitConverter.GetBytes(bits), 0);
             }
-        }
-
-        private static byte[] ReadExactly(Stream stream, int count)
-        {
-            byte[] buffer = new byte[count];
-            int read = 0;
-            while (read < count)
-            {
-                int n = stream.Read(buffer, read, count - read);
-                if (n == 0)
-                {
-                    throw new IOException("Modbus 设备断开连接");
-                }
-                read += n;
-            }
-            return buffer;
         }
     }
 }

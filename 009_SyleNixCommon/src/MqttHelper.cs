@@ -27,17 +27,7 @@ namespace SyleNix.Common
                 connect.AddRange(EncodeString("SyleNix" + Guid.NewGuid().ToString("N").Substring(0, 8)));
                 Send(stream, 0x10, connect);
 
-                byte[] connack = new byte[4];
-                int read = 0;
-                while (read < connack.Length)
-                {
-                    int n = stream.Read(connack, read, connack.Length - read);
-                    if (n == 0)
-                    {
-                        throw new IOException("MQTT 服务器断开连接");
-                    }
-                    read += n;
-                }
+                byte[] connack = StreamTool.ReadExactly(stream, 4);
                 if (connack[0] != 0x20 || connack[3] != 0)
                 {
                     throw new Exception("MQTT 连接被拒绝，返回码 " + connack[3]);

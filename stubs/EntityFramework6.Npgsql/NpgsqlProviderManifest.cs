@@ -1,5 +1,5 @@
 // Stand-in for the EntityFramework6.Npgsql package (not served here): the PostgreSQL types that
-// this program's model maps to, and their EDM counterparts.
+// this program's model maps to (int4, text, timestamp), and their EDM counterparts.
 using System;
 using System.Data;
 using System.Data.Entity.Core;
@@ -18,9 +18,6 @@ namespace Npgsql
 @"<ProviderManifest Namespace=""Npgsql"" xmlns=""http://schemas.microsoft.com/ado/2006/04/edm/providermanifest"">
   <Types>
     <Type Name=""int4"" PrimitiveTypeKind=""Int32"" />
-    <Type Name=""int8"" PrimitiveTypeKind=""Int64"" />
-    <Type Name=""bool"" PrimitiveTypeKind=""Boolean"" />
-    <Type Name=""float8"" PrimitiveTypeKind=""Double"" />
     <Type Name=""text"" PrimitiveTypeKind=""String"">
       <FacetDescriptions>
         <MaxLength DefaultValue=""1073741823"" Constant=""true"" />
@@ -46,9 +43,6 @@ namespace Npgsql
             switch (kind)
             {
                 case PrimitiveTypeKind.Int32: return "int4";
-                case PrimitiveTypeKind.Int64: return "int8";
-                case PrimitiveTypeKind.Boolean: return "bool";
-                case PrimitiveTypeKind.Double: return "float8";
                 case PrimitiveTypeKind.String: return "text";
                 case PrimitiveTypeKind.DateTime: return "timestamp";
                 default: throw new NotSupportedException("No PostgreSQL type for " + kind);
@@ -60,9 +54,6 @@ namespace Npgsql
             switch (kind)
             {
                 case PrimitiveTypeKind.Int32: return DbType.Int32;
-                case PrimitiveTypeKind.Int64: return DbType.Int64;
-                case PrimitiveTypeKind.Boolean: return DbType.Boolean;
-                case PrimitiveTypeKind.Double: return DbType.Double;
                 case PrimitiveTypeKind.String: return DbType.String;
                 case PrimitiveTypeKind.DateTime: return DbType.DateTime;
                 default: throw new NotSupportedException("No parameter type for " + kind);

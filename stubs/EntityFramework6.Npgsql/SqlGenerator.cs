@@ -12,7 +12,6 @@ namespace Npgsql
     internal class SqlGenerator
     {
         private readonly NpgsqlCommand command = new NpgsqlCommand();
-        private readonly Dictionary<string, string> groupVariables = new Dictionary<string, string>();
 
         public static NpgsqlCommand Generate(DbCommandTree tree)
         {
@@ -36,17 +35,16 @@ namespace Npgsql
             if (insert != null)
             {
                 var clauses = insert.SetClauses.Cast<DbSetClause>().ToList();
-                string sql = "INSERT INTO " + Target(insert.Target) + (clauses.Count == 0 ? " DEFAULT VALUES" :
+                return "INSERT INTO " + Target(insert.Target) +
                     " (" + string.Join(", ", clauses.Select(c => Quote(((DbPropertyExpression)c.Property).Property.Name))) +
-                    ") VALUES (" + string.Join(", ", clauses.Select(c => Scalar(c.Value))) + ")");
-                return sql + Returning(insert.Returning);
+                    ") VALUES (" + string.Join(", ", clauses.Select(c => Scalar(c.Value))) + ")" + Returning(insert.Returning);
             }
             var update = tree as DbUpdateCommandTree;
             if (update != null)
             {
                 return "UPDATE " + Target(update.Target) + " SET " +
                     string.Join(", ", update.SetClauses.Cast<DbSetClause>().Select(c => Quote(((DbPropertyExpression)c.Property).Property.Name) + " = " + Scalar(c.Value))) +
-                    " WHERE " + Scalar(update.Predicate) + Returning(update.Returning);
+                    " WHERE " + Scalar(update.Predicate);
             }
             var delete = tree as DbDeleteCommandTree;
             if (delete != null)
@@ -68,11 +66,6 @@ namespace Npgsql
 
         private string Relation(DbExpression e)
         {
-            var scan = e as DbScanExpression;
-            if (scan != null)
-            {
-                return "SELECT " + Columns(Element(scan), "scan") + " FROM " + Table(scan) + " AS " + Quote("scan");
-            }
             var filter = e as DbFilterExpression;
             if (filter != null)
             {
@@ -83,11 +76,6 @@ namespace Npgsql
             {
                 return "SELECT " + SelectList(project.Projection) + " FROM " + From(project.Input);
             }
-            var sort = e as DbSortExpression;
-            if (sort != null)
-            {
-                return Select(sort.Input) + OrderBy(sort.SortOrder);
-            }
             var skip = e as DbSkipExpression;
             if (skip != null)
             {
@@ -97,7 +85,7 @@ namespace Npgsql
             if (limit != null)
             {
                 string inner = Relation(limit.Argument);
-                if (!(limit.Argument is DbSortExpression || limit.Argument is DbSkipExpression))
+                if (!(limit.Argument is DbSkipExpression))
                 {
                     inner = "SELECT " + Columns(Element(limit), "limit") + " FROM (" + inner + ") AS " + Quote("limit");
                 }
@@ -106,7 +94,6 @@ namespace Npgsql
             var group = e as DbGroupByExpression;
             if (group != null)
             {
-                groupVariables[group.Input.GroupVariableName] = group.Input.VariableName;
                 var columns = ((RowType)Element(group).EdmType).Properties;
                 var items = group.Keys.Select(Scalar)
                     .Concat(group.Aggregates.Select(Aggregate))
@@ -151,29 +138,15 @@ namespace Npgsql
 
         private string SelectList(DbExpression projection)
         {
-            var row = projection as DbNewInstanceExpression;
-            if (row != null && row.ResultType.EdmType is RowType)
-            {
-                var columns = ((RowType)row.ResultType.EdmType).Properties;
-                return string.Join(", ", row.Arguments.Select((a, i) => Scalar(a) + " AS " + Quote(columns[i].Name)));
-            }
-            var variable = projection as DbVariableReferenceExpression;
-            if (variable != null)
-            {
-                return Columns(variable.ResultType, variable.VariableName);
-            }
-            return Scalar(projection) + " AS " + Quote("C1");
+            var row = (DbNewInstanceExpression)projection;
+            var columns = ((RowType)row.ResultType.EdmType).Properties;
+            return string.Join(", ", row.Arguments.Select((a, i) => Scalar(a) + " AS " + Quote(columns[i].Name)));
         }
 
         private string Aggregate(DbAggregate aggregate)
         {
-            var function = aggregate as DbFunctionAggregate;
-            if (function == null)
-            {
-                throw new NotSupportedException("Aggregate " + aggregate.GetType().Name);
-            }
-            string name = function.Function.Name == "BigCount" ? "COUNT" : function.Function.Name.ToUpperInvariant();
-            return name + "(" + (function.Distinct ? "DISTINCT " : "") + Scalar(function.Arguments[0]) + ")";
+            var function = (DbFunctionAggregate)aggregate;
+            return function.Function.Name.ToUpperInvariant() + "(" + Scalar(function.Arguments[0]) + ")";
         }
 
         private string Scalar(DbExpression e)
@@ -195,16 +168,9 @@ namespace Npgsql
                     {
                         throw new NotSupportedException("Property of " + property.Instance.ExpressionKind);
                     }
-                    string variable;
-                    if (!groupVariables.TryGetValue(instance.VariableName, out variable))
-                    {
-                        variable = instance.VariableName;
-                    }
-                    return Quote(variable) + "." + Quote(property.Property.Name);
+                    return Quote(instance.VariableName) + "." + Quote(property.Property.Name);
                 case DbExpressionKind.Equals: return Binary(e, "=");
-                case DbExpressionKind.NotEquals: return Binary(e, "<>");
                 case DbExpressionKind.LessThan: return Binary(e, "<");
-                case DbExpressionKind.LessThanOrEquals: return Binary(e, "<=");
                 case DbExpressionKind.GreaterThan: return Binary(e, ">");
                 case DbExpressionKind.GreaterThanOrEquals: return Binary(e, ">=");
                 case DbExpressionKind.And: return Binary(e, "AND");
@@ -215,12 +181,6 @@ namespace Npgsql
                     return "(" + Scalar(((DbIsNullExpression)e).Argument) + " IS NULL)";
                 case DbExpressionKind.Cast:
                     return "CAST(" + Scalar(((DbCastExpression)e).Argument) + " AS " + TypeName(e.ResultType) + ")";
-                case DbExpressionKind.Case:
-                    var caseExpression = (DbCaseExpression)e;
-                    return "(CASE" + string.Concat(caseExpression.When.Select((w, i) => " WHEN " + Scalar(w) + " THEN " + Scalar(caseExpression.Then[i]))) +
-                        " ELSE " + Scalar(caseExpression.Else) + " END)";
-                case DbExpressionKind.Element:
-                    return "(" + Relation(((DbElementExpression)e).Argument) + ")";
                 case DbExpressionKind.Function:
                     var function = (DbFunctionExpression)e;
                     if (function.Function.NamespaceName == "Edm" && function.Function.Name == "IndexOf")
