@@ -22,7 +22,11 @@ http {
 }
 CONF
 pkill -f fastcgi-mono-server4 || true
-[ -f .data/nginx.pid ] && nginx -c "$PWD/.data/nginx.conf" -s stop 2>/dev/null || true
+while pgrep -f fastcgi-mono-server4 >/dev/null; do sleep 0.2; done
 nohup fastcgi-mono-server4 /applications=/:"$PWD/004_SyleNixWebApiControllers" /socket=tcp:127.0.0.1:9000 > .data/fastcgi.log 2>&1 &
-nginx -c "$PWD/.data/nginx.conf"
+if [ -f .data/nginx.pid ] && kill -0 "$(cat .data/nginx.pid)" 2>/dev/null; then
+  nginx -c "$PWD/.data/nginx.conf" -s reload
+else
+  nginx -c "$PWD/.data/nginx.conf"
+fi
 echo "SyleNix back end: http://127.0.0.1:8080/"
