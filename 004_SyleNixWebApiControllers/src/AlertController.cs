@@ -31,7 +31,7 @@ namespace SyleNix.WebApi.Controllers
         {
             new Dictionary<string, string>(){ { "1","甲烷遥测" },{"2","温度检测"},{"3","声音检测" },{"4","图像识别" } },
             new Dictionary<string, string>(){ { "1","高压检测"},{"2","低压检测" } },
-            new Dictionary<string, string>(){ { "1","红外检测"},{"2","甲烷检测" } },
+            new Dictionary<string, string>(){ { "1","甲烷检测"},{"2","红外检测" } },
             new Dictionary<string, string>() { { "1","火光烟雾"} }
         };
 
@@ -163,7 +163,7 @@ namespace SyleNix.WebApi.Controllers
             }
             if (request.Type == 4 || request.Type == 999)
             {
-                pieCheckItem.AddRange(CheckItems[2].Values.ToList());//红外检测和甲烷检测
+                pieCheckItem.AddRange(CheckItems[2].Values.ToList());//甲烷检测和红外检测
                 //激光甲烷
                 Expression<Func<MethaneLog, bool>> methaneExpression = c => c.IsAlert >= 2;
                 if (request.Site == 91)
@@ -540,7 +540,7 @@ namespace SyleNix.WebApi.Controllers
                     })
                     .Select(g => new MyData
                     {
-                        day = g.Key.month.ToString(),
+                        day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = g.Key.CheckType,
                         number = g.Count()
                     }).ToList();
@@ -559,7 +559,7 @@ namespace SyleNix.WebApi.Controllers
                     })
                     .Select(g => new MyData
                     {
-                        day = g.Key.month.ToString(),
+                        day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[1]["2"],
                         number = g.Count()
                     }).ToList();
@@ -578,7 +578,7 @@ namespace SyleNix.WebApi.Controllers
                     })
                     .Select(g => new MyData
                     {
-                        day = g.Key.month.ToString(),
+                        day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[1]["1"],
                         number = g.Count()
                     }).ToList();
@@ -605,7 +605,7 @@ namespace SyleNix.WebApi.Controllers
                     })
                     .Select(g => new MyData
                     {
-                        day = g.Key.month.ToString(),
+                        day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[2]["1"],
                         number = g.Count()
                     }).ToList();
@@ -628,7 +628,7 @@ namespace SyleNix.WebApi.Controllers
                     })
                     .Select(g => new MyData
                     {
-                        day = g.Key.month.ToString(),
+                        day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[2]["2"],
                         number = g.Count()
                     }).ToList();
@@ -647,7 +647,7 @@ namespace SyleNix.WebApi.Controllers
                     })
                     .Select(g => new MyData
                     {
-                        day = g.Key.month.ToString(),
+                        day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[3]["1"],
                         number = g.Count()
                     }).ToList();
@@ -665,7 +665,7 @@ namespace SyleNix.WebApi.Controllers
                 List<int> dataList = new List<int>();
                 foreach (var day in Xaxis)
                 {
-                    var myData = myDataList.Where(x => x.name == type && day.Contains(x.day));
+                    var myData = myDataList.Where(x => x.name == type && day == x.day);
                     if (myData.Count() > 0)
                     {
                         dataList.Add(myData.First().number);
