@@ -35,28 +35,23 @@ namespace Npgsql
             if (insert != null)
             {
                 var clauses = insert.SetClauses.Cast<DbSetClause>().ToList();
-                return "INSERT INTO " + Target(insert.Target) +
+                return "INSERT INTO " + From(insert.Target) +
                     " (" + string.Join(", ", clauses.Select(c => Quote(((DbPropertyExpression)c.Property).Property.Name))) +
                     ") VALUES (" + string.Join(", ", clauses.Select(c => Scalar(c.Value))) + ")" + Returning(insert.Returning);
             }
             var update = tree as DbUpdateCommandTree;
             if (update != null)
             {
-                return "UPDATE " + Target(update.Target) + " SET " +
+                return "UPDATE " + From(update.Target) + " SET " +
                     string.Join(", ", update.SetClauses.Cast<DbSetClause>().Select(c => Quote(((DbPropertyExpression)c.Property).Property.Name) + " = " + Scalar(c.Value))) +
                     " WHERE " + Scalar(update.Predicate);
             }
             var delete = tree as DbDeleteCommandTree;
             if (delete != null)
             {
-                return "DELETE FROM " + Target(delete.Target) + " WHERE " + Scalar(delete.Predicate);
+                return "DELETE FROM " + From(delete.Target) + " WHERE " + Scalar(delete.Predicate);
             }
             throw new NotSupportedException("Command tree " + tree.GetType().Name);
-        }
-
-        private string Target(DbExpressionBinding target)
-        {
-            return Table((DbScanExpression)target.Expression) + " AS " + Quote(target.VariableName);
         }
 
         private string Returning(DbExpression returning)

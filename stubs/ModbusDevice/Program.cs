@@ -9,6 +9,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using SyleNix.Common;
 
 namespace ModbusDevice
 {
@@ -46,8 +47,8 @@ namespace ModbusDevice
                 {
                     while (true)
                     {
-                        byte[] header = ReadExactly(stream, 7);
-                        byte[] pdu = ReadExactly(stream, ((header[4] << 8) | header[5]) - 1);
+                        byte[] header = StreamTool.ReadExactly(stream, 7);
+                        byte[] pdu = StreamTool.ReadExactly(stream, ((header[4] << 8) | header[5]) - 1);
                         byte[] answer = Answer(header[6], pdu);
                         byte[] frame = new byte[7 + answer.Length];
                         Array.Copy(header, frame, 4);
@@ -86,22 +87,6 @@ namespace ModbusDevice
                 answer[3 + i * 2] = (byte)value;
             }
             return answer;
-        }
-
-        private static byte[] ReadExactly(Stream stream, int count)
-        {
-            byte[] buffer = new byte[count];
-            int read = 0;
-            while (read < count)
-            {
-                int n = stream.Read(buffer, read, count - read);
-                if (n == 0)
-                {
-                    throw new IOException("closed");
-                }
-                read += n;
-            }
-            return buffer;
         }
     }
 }
