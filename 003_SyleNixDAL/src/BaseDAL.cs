@@ -36,9 +36,12 @@ namespace SyleNix.DAL
         #region 删除
         public void Delete(int id)
         {
-            // If no row has this id, t is null and Remove is given null.
+            // If no row has this id, there is nothing to remove.
             T t = dbContext.Set<T>().FirstOrDefault(x => x.Id == id);
-            dbContext.Set<T>().Remove(t);
+            if (t != null)
+            {
+                dbContext.Set<T>().Remove(t);
+            }
         }
         #endregion
 

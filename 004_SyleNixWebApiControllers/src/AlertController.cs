@@ -385,7 +385,7 @@ namespace SyleNix.WebApi.Controllers
                     startTime = TimeTool.GetTimeStartByType("Month", dt).Value;
                     endTime = TimeTool.GetTimeEndByType("Month", dt).Value;
                 }
-                for (int i = 0; i < (endTime - startTime).Days; i++)
+                for (int i = 0; startTime.Date.AddDays(i) < endTime; i++)
                 {
                     Xaxis.Add(startTime.AddDays(i).ToString("d"));
                 }

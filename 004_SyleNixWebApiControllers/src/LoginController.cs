@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net.Http;
 using System.Web;
 using System.Web.Http;
@@ -15,13 +16,13 @@ namespace SyleNix.WebApi.Controllers
         {
             LoginResult lr = new LoginResult();
 
-            if (request.UserName == "admin" && request.Password == "<PASSWORD>")
+            if (request.UserName == ConfigurationManager.AppSettings["TokenUserName"] && request.Password == ConfigurationManager.AppSettings["TokenPassword"])
             {
                 try
                 {
                     var payload = new Dictionary<string, object>()
                     {
-                        {"username","admin"},
+                        {"username",request.UserName},
                         {"exp",DateTimeOffset.UtcNow.AddSeconds(100).ToUnixTimeSeconds()},
                     };
                     lr.Token = JwtToken.CreateJWT(payload);

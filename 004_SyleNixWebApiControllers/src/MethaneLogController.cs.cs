@@ -125,12 +125,12 @@ namespace SyleNix.WebApi.Controllers
                 filter = filter.And(c => c.IsAlert >= request.IsAlert);
             }
 
-            if (request.DeviceId == 3)
+            if (request.DeviceId == 8)
             {
                 filter = filter.And(c => c.MethaneName.Contains("南"));
             }
 
-            if (request.DeviceId == 4)
+            if (request.DeviceId == 9)
             {
                 filter = filter.And(c => c.MethaneName.Contains("北"));
             }
@@ -180,7 +180,7 @@ namespace SyleNix.WebApi.Controllers
 
                     try
                     {
-                        byte[] bytes = ImageTool.GetFileData_local("C:\\Users\\00\\Desktop\\images\\cl02.jpg");
+                        byte[] bytes = ImageTool.GetFileData_local(log.ImgUrl);
                         int pictureIdx = book.AddPicture(bytes, PictureType.JPEG);
                         HSSFPatriarch patriarch = (HSSFPatriarch)sheet1.CreateDrawingPatriarch();
                         HSSFClientAnchor anchor = new HSSFClientAnchor(0, 0, 0, 0, 6, ti - 1, 7, ti);

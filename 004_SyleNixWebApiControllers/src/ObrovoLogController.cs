@@ -126,7 +126,7 @@ namespace SyleNix.WebApi.Controllers
 
                     try
                     {
-                        var model = ImageTool.GetFileData_local(@"C:\Users\00\Desktop\images\cl02.jpg");
+                        var model = ImageTool.GetFileData_local(item.ImgUrl);
                         var index = workbook.AddPicture(model, PictureType.JPEG);
                         var patriarch = (HSSFPatriarch)sheet.CreateDrawingPatriarch();
                         var anchor = new HSSFClientAnchor(

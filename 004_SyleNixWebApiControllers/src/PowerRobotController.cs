@@ -171,7 +171,7 @@ namespace SyleNix.WebApi.Controllers
                     row.CreateCell(7, NPOI.SS.UserModel.CellType.String).SetCellValue(item.Remark);
                     try
                     {
-                        var imageData = ImageTool.GetFileData_local(@"C:\Users\00\Desktop\images\cl02.jpg");
+                        var imageData = ImageTool.GetFileData_local(item.ImgUrl);
                         var pictureIdx = hssfworkbook.AddPicture(imageData, NPOI.SS.UserModel.PictureType.JPEG);
 
                         NPOI.HSSF.UserModel.HSSFPatriarch patriarch = (NPOI.HSSF.UserModel.HSSFPatriarch)sheet.CreateDrawingPatriarch();

@@ -83,11 +83,11 @@ namespace SyleNix.WebApi.Controllers
                     };
                     if (model.DeviceType == 1)
                     {
-                        model.DeviceName = infraredResult.Where(x => x.Id == model.DeviceId).FirstOrDefault().InfraredName;
+                        model.DeviceName = infraredResult.Where(x => x.Id == model.DeviceId).FirstOrDefault()?.InfraredName;
                     }
                     else
                     {
-                        model.DeviceName = infraredResult_methane.Where(x => x.Id == model.DeviceId).FirstOrDefault().MethaneName;
+                        model.DeviceName = infraredResult_methane.Where(x => x.Id == model.DeviceId).FirstOrDefault()?.MethaneName;
                     }
                     resp.Add(model);
 

@@ -44,7 +44,7 @@ namespace SyleNix.Tests
         [Fact]
         public void GetTokenSignsTheUserAndAnExpiryWithTheConfiguredSecret()
         {
-            var result = new LoginController().GetToken(new LoginRequest { UserName = "admin", Password = "<PASSWORD>" });
+            var result = new LoginController().GetToken(new LoginRequest { UserName = "admin", Password = "test-token-password" });
             Assert.True(result.Success);
 
             var serializer = new JsonNetSerializer();
@@ -57,7 +57,8 @@ namespace SyleNix.Tests
         [Fact]
         public void GetTokenFailsForOtherCredentials()
         {
-            var result = new LoginController().GetToken(new LoginRequest { UserName = "admin", Password = "admin" });
+            // App.config sets TokenPassword to another value than Web.config's.
+            var result = new LoginController().GetToken(new LoginRequest { UserName = "admin", Password = "<PASSWORD>" });
             Assert.False(result.Success);
             Assert.Equal("fail", result.Message);
             Assert.Null(result.Token);

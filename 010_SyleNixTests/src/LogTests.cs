@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Web;
@@ -53,6 +54,22 @@ namespace SyleNix.Tests
             return Enumerable.Range(0, row.LastCellNum).Select(i => row.GetCell(i)?.StringCellValue).ToArray();
         }
 
+        /// <summary>Writes a picture file and points the rows of the table whose ImgUrl is imgUrl at it; answers its bytes.</summary>
+        private static byte[] Picture(string table, string imgUrl)
+        {
+            var path = Path.Combine(Path.GetTempPath(), table + ".jpg");
+            var bytes = new byte[] { 0xFF, 0xD8, (byte)table.Length, 0xFF, 0xD9 };
+            File.WriteAllBytes(path, bytes);
+            Api.Sql("UPDATE \"" + table + "\" SET \"ImgUrl\" = @p0 WHERE \"ImgUrl\" = @p1", path, imgUrl);
+            return bytes;
+        }
+
+        private static byte[] PictureAt(ISheet sheet, int row, int column)
+        {
+            return ((HSSFPatriarch)sheet.DrawingPatriarch).Children.OfType<HSSFPicture>()
+                .Where(p => p.ClientAnchor.Row1 == row && p.ClientAnchor.Col1 == column).Select(p => p.PictureData.Data).SingleOrDefault();
+        }
+
         [Fact]
         public void FireaLertDownloadDefaultsToThisYear()
         {
@@ -75,34 +92,38 @@ namespace SyleNix.Tests
         }
 
         [Fact]
-        public void MethaneLogDownloadWritesTheImageUrlWhenThePictureIsMissing()
+        public void MethaneLogDownloadFiltersTheDeviceAndEmbedsTheRowsPicture()
         {
             AlertTests.SeedLogs();
-            var sheet = Download("MethaneLog/Download?IsAlert=2&DeviceId=3", "激光甲烷巡检记录表.xls", "设备名称", "检测位置", "检测值", "阈值", "是否报警", "检测时间", "图片", "备注");
+            var picture = Picture("MethaneLog", "/img/m1.jpg");
+            var sheet = Download("MethaneLog/Download?IsAlert=2&DeviceId=8", "激光甲烷巡检记录表.xls", "设备名称", "检测位置", "检测值", "阈值", "是否报警", "检测时间", "图片", "备注");
             Assert.Equal(1, sheet.LastRowNum);
             Assert.Equal(new[] { "甲烷南", "点一", "5", "3", "报警" }, Row(sheet, 1).Take(5));
-            Assert.Equal("/img/m1.jpg", Row(sheet, 1)[6]);
+            Assert.Equal(picture, PictureAt(sheet, 1, 6));
         }
 
         [Fact]
         public void ObrovoLogDownloadPutsThePictureUnderItsHeaderAndKeepsTheRemark()
         {
             AlertTests.SeedLogs();
+            var picture = Picture("ObrovoLog", "/img/o2.jpg");
             var sheet = Download("ObrovoLog/Download?IsAlert=2", "防爆机器人巡检记录表.xls", "检测区域", "检测类型", "检测值", "是否报警", "检测时间", "图片", "备注");
-            var rows = Enumerable.Range(1, sheet.LastRowNum).Select(i => Row(sheet, i)).OrderBy(r => r[5]).ToList();
+            var rows = Enumerable.Range(1, sheet.LastRowNum).Select(i => Row(sheet, i)).OrderBy(r => r[5] == null).ToList();
             Assert.Equal(new[] { "工艺区", "温度检测", "80", "报警" }, rows[0].Take(4));
             Assert.Equal(new[] { "/img/o1.jpg", "备注一" }, rows[0].Skip(5));
-            Assert.Equal("/img/o2.jpg", rows[1][5]);
+            Assert.Equal(picture, PictureAt(sheet, Enumerable.Range(1, 2).Single(i => Row(sheet, i)[5] == null), 5));
         }
 
         [Fact]
         public void PowerRobotDownloadDefaultsToTodayAndFiltersTheRobot()
         {
             AlertTests.SeedLogs();
+            var picture = Picture("PowerRobot", "/img/p3.jpg");
             var sheet = Download("PowerRobot/Download?RobotType=1", "电力机器人巡检记录表.xls", "设备名称", "机柜名称", "检测位置", "检测值", "是否报警", "检测时间", "图片", "备注");
             Assert.Equal(2, sheet.LastRowNum);
             Assert.Equal(new[] { "电力吊轨机器人", "高压柜", "温度" }, Row(sheet, 1).Take(3));
             Assert.Equal(new[] { "报警", "正常" }, new[] { Row(sheet, 1)[4], Row(sheet, 2)[4] }.OrderBy(s => s == "正常"));
+            Assert.Equal(picture, PictureAt(sheet, Row(sheet, 1)[4] == "正常" ? 1 : 2, 6));
         }
     }
 }

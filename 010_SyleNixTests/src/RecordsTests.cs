@@ -110,6 +110,11 @@ namespace SyleNix.Tests
             Assert.Equal("出口二", (string)Api.Post("PresetPoints/GetAll", new { PointNo = "A2" })["data"].Single()["PointName"]);
             Api.Post("PresetPoints/Delete", new { Id = id });
             Assert.Equal(1, (int)Api.Post("PresetPoints/GetAll", new { })["total"]);
+
+            // A point whose device has been removed is still listed, without a device name.
+            Api.Sql("DELETE FROM \"Infrared\" WHERE \"Id\" = 21");
+            var orphan = Api.Post("PresetPoints/GetAll", new { })["data"].Single();
+            Assert.Equal(new[] { "A1", null }, new[] { (string)orphan["PointNo"], (string)orphan["DeviceName"] });
         }
 
         [Fact]
@@ -198,9 +203,9 @@ namespace SyleNix.Tests
         [Fact]
         public void ExceptionInAFilteredControllerAnswersCode201WithItsMessage()
         {
-            var answer = Api.Post("Points/Delete", new { Id = -1 });
+            var answer = Api.Post("Alert/LineCount", new { Type = 5, TimeType = 2, DateRange = new[] { "2020-03-01", "2020-03-02" } });
             Assert.Equal(201, (int)answer["code"]);
-            Assert.Contains("Value cannot be null", (string)answer["msg"]);
+            Assert.Contains("not recognized as a valid DateTime", (string)answer["msg"]);
         }
     }
 }
