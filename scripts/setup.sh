@@ -20,7 +20,7 @@ as_postgres() { runuser -u postgres -- psql -v ON_ERROR_STOP=1 -qtAc "$1"; }
 [ "${2:-}" = fresh ] && as_postgres "DROP DATABASE IF EXISTS $DB"
 if [ "$(as_postgres "SELECT 1 FROM pg_database WHERE datname = '$DB'")" != 1 ]; then
   as_postgres "CREATE DATABASE $DB OWNER sylenix"
-  PGPASSWORD=sylenix psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U sylenix -d "$DB" -f 002_SyleNixModel/schema.sql
+  PGPASSWORD=sylenix psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U sylenix -d "$DB" -f SyleNix.Model/schema.sql
 fi
 
 pgrep -x mosquitto >/dev/null || mosquitto -d

@@ -12,7 +12,7 @@ http {
   server {
     listen 127.0.0.1:8080;
     location / {
-      root $PWD/004_SyleNixWebApiControllers;
+      root $PWD/SyleNix.WebApi;
       fastcgi_pass 127.0.0.1:9000;
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
@@ -23,7 +23,7 @@ http {
 CONF
 pkill -f fastcgi-mono-server4 || true
 while pgrep -f fastcgi-mono-server4 >/dev/null; do sleep 0.2; done
-nohup fastcgi-mono-server4 /applications=/:"$PWD/004_SyleNixWebApiControllers" /socket=tcp:127.0.0.1:9000 > .data/fastcgi.log 2>&1 &
+nohup fastcgi-mono-server4 /applications=/:"$PWD/SyleNix.WebApi" /socket=tcp:127.0.0.1:9000 > .data/fastcgi.log 2>&1 &
 if [ -f .data/nginx.pid ] && kill -0 "$(cat .data/nginx.pid)" 2>/dev/null; then
   nginx -c "$PWD/.data/nginx.conf" -s reload
 else

@@ -3,4 +3,4 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 bash scripts/setup.sh sylenix_test fresh
-dotnet test --no-build 010_SyleNixTests/SyleNix.Tests.csproj
+dotnet test --no-build SyleNix.Tests/SyleNix.Tests.csproj
