@@ -38,7 +38,7 @@ namespace SyleNix.WebApi.Controllers
                 RealValueRes resval = new RealValueRes
                 {
                     Id = item.Id,
-                    Value = System.Math.Round(ModubsTool.ReadFloat2(item.Address, (int)item.Type.Value), 2),
+                    Value = System.Math.Round(ModbusTool.ReadFloat2(item.Address, (int)item.Type.Value), 2),
                     Unit = item.Unit,
                     LimitMax = System.Convert.ToDouble(item.LimitMax),
                     LimitMin = System.Convert.ToDouble(item.LimitMin),

@@ -8,7 +8,7 @@ namespace SyleNix.Common
     /// <summary>
     /// Modbus TCP 读取：功能码 3 读两个保持寄存器（高字在前，大端）组成浮点数；设备地址在 appSettings 的 ModbusHost、ModbusPort
     /// </summary>
-    public static class ModubsTool
+    public static class ModbusTool
     {
         private static int transactionId;
 
