@@ -8,12 +8,12 @@ namespace SyleNix.BLL
     /// <summary>
     /// 红外检测相关业务
     /// </summary>
-    public class InfraredLogService : BaseService<InfraredLog>, IinfraredLogService
+    public class InfraredLogService : BaseService<InfraredLog>, IInfraredLogService
     {
-        private IinfraredLogDAL IinfrareLogDAL = Container.Resolve<IinfraredLogDAL>();
+        private IInfraredLogDAL InfraredLogDAL = Container.Resolve<IInfraredLogDAL>();
         public override void SetDal()
         {
-            Dal = IinfrareLogDAL;
+            Dal = InfraredLogDAL;
         }
     }
 }

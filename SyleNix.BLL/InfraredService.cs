@@ -5,12 +5,12 @@ using SyleNix.Model.Entity;
 
 namespace SyleNix.BLL
 {
-    public class InfraredService : BaseService<Infrared>, IinfraredService
+    public class InfraredService : BaseService<Infrared>, IInfraredService
     {
-        private IinfraredDAL IinfraredDAL = Container.Resolve<IinfraredDAL>();
+        private IInfraredDAL InfraredDAL = Container.Resolve<IInfraredDAL>();
         public override void SetDal()
         {
-            Dal = IinfraredDAL;
+            Dal = InfraredDAL;
         }
     }
 }

@@ -35,10 +35,10 @@ namespace SyleNix.BLLContainer
             builder.RegisterType<RoleService>().As<IRoleService>().InstancePerLifetimeScope();
             builder.RegisterType<FireaLertService>().As<IFireaLertService>().InstancePerLifetimeScope();
             builder.RegisterType<PollingService>().As<IPollingService>().InstancePerLifetimeScope();
-            builder.RegisterType<InfraredService>().As<IinfraredService>().InstancePerLifetimeScope();
+            builder.RegisterType<InfraredService>().As<IInfraredService>().InstancePerLifetimeScope();
             builder.RegisterType<PresetPointsService>().As<IPresetPointsService>().InstancePerLifetimeScope();
             builder.RegisterType<MethaneService>().As<IMethaneService>().InstancePerLifetimeScope();
-            builder.RegisterType<InfraredLogService>().As<IinfraredLogService>().InstancePerLifetimeScope();
+            builder.RegisterType<InfraredLogService>().As<IInfraredLogService>().InstancePerLifetimeScope();
             builder.RegisterType<MethaneLogService>().As<IMethaneLogService>().InstancePerLifetimeScope();
             builder.RegisterType<ObrovoPointServive>().As<IObrovoPointServive>().InstancePerLifetimeScope();
             builder.RegisterType<PowerRobotService>().As<IPowerRobotService>().InstancePerLifetimeScope();

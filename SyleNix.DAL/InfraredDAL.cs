@@ -7,7 +7,7 @@ namespace SyleNix.DAL
     /// <summary>
     /// Infrared data access; all operations come from BaseDAL.
     /// </summary>
-    public class InfraredDAL : BaseDAL<Infrared>, IinfraredDAL
+    public class InfraredDAL : BaseDAL<Infrared>, IInfraredDAL
     {
     }
 }

@@ -7,7 +7,7 @@ namespace SyleNix.DAL
     /// <summary>
     /// InfraredLog data access; all operations come from BaseDAL.
     /// </summary>
-    public class InfraredLogDAL : BaseDAL<InfraredLog>,  IinfraredLogDAL
+    public class InfraredLogDAL : BaseDAL<InfraredLog>,  IInfraredLogDAL
     {
     }
 }

@@ -42,10 +42,10 @@ namespace SyleNix.DALContainer
             builder.RegisterType<RoleDAL>().As<IRoleDAL>().InstancePerLifetimeScope();
             builder.RegisterType<FireaLertDAL>().As<IFireaLertDAL>().InstancePerLifetimeScope();
             builder.RegisterType<PollingDAL>().As<IPollingDAL>().InstancePerLifetimeScope();
-            builder.RegisterType<InfraredDAL>().As<IinfraredDAL>().InstancePerLifetimeScope();
+            builder.RegisterType<InfraredDAL>().As<IInfraredDAL>().InstancePerLifetimeScope();
             builder.RegisterType<PresetPointsDAL>().As<IPresetPointsDAL>().InstancePerLifetimeScope();
             builder.RegisterType<MethaneDAL>().As<IMethaneDAL>().InstancePerLifetimeScope();
-            builder.RegisterType<InfraredLogDAL>().As<IinfraredLogDAL>().InstancePerLifetimeScope();
+            builder.RegisterType<InfraredLogDAL>().As<IInfraredLogDAL>().InstancePerLifetimeScope();
             builder.RegisterType<MethaneLogDAL>().As<IMethaneLogDAL>().InstancePerLifetimeScope();
             builder.RegisterType<ObrovoPointDAL>().As<IObrovoPointDAL>().InstancePerLifetimeScope();
             builder.RegisterType<PowerRobotDAL>().As<IPowerRobotDAL>().InstancePerLifetimeScope();

@@ -25,7 +25,7 @@ namespace SyleNix.WebApi.Controllers
         IObrovoLogService obrovoLogService = Container.Resolve<IObrovoLogService>();
         IPowerRobotService powerRobotService = Container.Resolve<IPowerRobotService>();
         IMethaneLogService methaneLogService = Container.Resolve<IMethaneLogService>();
-        IinfraredLogService infraredLogService = Container.Resolve<IinfraredLogService>();
+        IInfraredLogService infraredLogService = Container.Resolve<IInfraredLogService>();
         IFireaLertService fireaLertService = Container.Resolve<IFireaLertService>();
         List<Dictionary<string, string>> CheckItems = new List<Dictionary<string, string>>()
         {

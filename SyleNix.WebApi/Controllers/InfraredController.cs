@@ -17,7 +17,7 @@ namespace SyleNix.WebApi.Controllers
 {
     public class InfraredController : ApiController
     {
-        IinfraredService iinfraredService = Container.Resolve<IinfraredService>();
+        IInfraredService infraredService = Container.Resolve<IInfraredService>();
 
         [HttpPost]
         public ResultModel<List<Infrared>> GetAll(BaseQuery request)
@@ -41,7 +41,7 @@ namespace SyleNix.WebApi.Controllers
             int total;
             try
             {
-                list = iinfraredService.GetModelsByPage(pageSize, current, isAsc, filed,expression,  out total).ToList();
+                list = infraredService.GetModelsByPage(pageSize, current, isAsc, filed,expression,  out total).ToList();
             }
             catch (Exception ex)
             {
@@ -60,14 +60,14 @@ namespace SyleNix.WebApi.Controllers
         public ResultModel Add(Infrared model)
         {
             var result = new ResultModel();
-            iinfraredService.Add(model);
+            infraredService.Add(model);
             return result;
         }
         [HttpPost]
         public ResultModel<Infrared> GetOne(QueryByID request)
         {
             var result = new ResultModel<Infrared>();
-            Infrared model = iinfraredService.GetOne(request.Id);
+            Infrared model = infraredService.GetOne(request.Id);
             result.data = model;
             return result;
         }
@@ -75,14 +75,14 @@ namespace SyleNix.WebApi.Controllers
         public ResultModel Delete(QueryByID request)
         {
             var result = new ResultModel();
-            iinfraredService.Delete(request.Id);
+            infraredService.Delete(request.Id);
             return result;
         }
         [HttpPost]
         public ResultModel Update(Infrared model)
         {
             var result = new ResultModel();
-            iinfraredService.Update(model);
+            infraredService.Update(model);
             return result;
         }
     }

@@ -23,7 +23,7 @@ namespace SyleNix.WebApi.Controllers
 {
     public class InfraredLogController : ApiController
     {
-        private IinfraredLogService IinfrareLogService = BLLContainer.Container.Resolve<IinfraredLogService>();
+        private IInfraredLogService infraredLogService = BLLContainer.Container.Resolve<IInfraredLogService>();
 
         [HttpPost]
         public ResultModel<List<InfraredLog>> GetAll(Model.Request.InfrareLogQuery request)
@@ -68,7 +68,7 @@ namespace SyleNix.WebApi.Controllers
             try
             {
 
-                data = IinfrareLogService.GetModelsByPage<int>(pageSize, page, isOrderByDescending, order, exp_query, out total).ToList();
+                data = infraredLogService.GetModelsByPage<int>(pageSize, page, isOrderByDescending, order, exp_query, out total).ToList();
 
             }
             catch (Exception ex)
@@ -81,7 +81,7 @@ namespace SyleNix.WebApi.Controllers
 
             ret.data = data;
 
-            ret.total = IinfrareLogService.GetNums(exp_query);
+            ret.total = infraredLogService.GetNums(exp_query);
 
 
             return ret;
@@ -117,7 +117,7 @@ namespace SyleNix.WebApi.Controllers
             }
             try
             {
-                dbdata = IinfrareLogService.GetModels(exp_query).ToList();
+                dbdata = infraredLogService.GetModels(exp_query).ToList();
                 HSSFWorkbook workbook = new HSSFWorkbook();
                 ISheet sheet = workbook.CreateSheet("sheet");
                 sheet.SetColumnWidth(6, 5120);

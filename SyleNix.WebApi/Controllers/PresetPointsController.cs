@@ -17,7 +17,7 @@ namespace SyleNix.WebApi.Controllers
     public class PresetPointsController : ApiController
     {
         IPresetPointsService presetPointsService = Container.Resolve<IPresetPointsService>();
-        IinfraredService iinfraredService = Container.Resolve<IinfraredService>();
+        IInfraredService infraredService = Container.Resolve<IInfraredService>();
         IMethaneService methaneService = Container.Resolve<IMethaneService>();
 
         [HttpPost]
@@ -65,7 +65,7 @@ namespace SyleNix.WebApi.Controllers
             {
 
                 muMsgs = presetPointsService.GetModelsByPage(pageSize, current, isOrder, order, where, out totalCount).ToList();
-                var infraredResult = iinfraredService.GetModels(x => true).ToList();
+                var infraredResult = infraredService.GetModels(x => true).ToList();
                 var infraredResult_methane = methaneService.GetModels(x => true).ToList();
 
                 foreach (var item in muMsgs)

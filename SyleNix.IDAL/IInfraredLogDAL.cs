@@ -2,7 +2,7 @@ using SyleNix.Model.Entity;
 
 namespace SyleNix.IDAL
 {
-    public interface IinfraredLogDAL : IBaseDAL<InfraredLog>
+    public interface IInfraredLogDAL : IBaseDAL<InfraredLog>
     {
     }
 }

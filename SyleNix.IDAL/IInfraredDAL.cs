@@ -2,7 +2,7 @@ using SyleNix.Model.Entity;
 
 namespace SyleNix.IDAL
 {
-    public interface IinfraredDAL : IBaseDAL<Infrared>
+    public interface IInfraredDAL : IBaseDAL<Infrared>
     {
     }
 }

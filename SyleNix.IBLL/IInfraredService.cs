@@ -2,7 +2,7 @@ using SyleNix.Model.Entity;
 
 namespace SyleNix.IBLL
 {
-    public interface IinfraredService : IBaseService<Infrared>
+    public interface IInfraredService : IBaseService<Infrared>
     {
     }
 }
