@@ -40,7 +40,7 @@ namespace SyleNix.BLLContainer
             builder.RegisterType<MethaneService>().As<IMethaneService>().InstancePerLifetimeScope();
             builder.RegisterType<InfraredLogService>().As<IInfraredLogService>().InstancePerLifetimeScope();
             builder.RegisterType<MethaneLogService>().As<IMethaneLogService>().InstancePerLifetimeScope();
-            builder.RegisterType<ObrovoPointServive>().As<IObrovoPointServive>().InstancePerLifetimeScope();
+            builder.RegisterType<ObrovoPointService>().As<IObrovoPointService>().InstancePerLifetimeScope();
             builder.RegisterType<PowerRobotService>().As<IPowerRobotService>().InstancePerLifetimeScope();
             builder.RegisterType<ObrovoLogService>().As<IObrovoLogService>().InstancePerLifetimeScope();
             container = builder.Build();

@@ -15,7 +15,7 @@ namespace SyleNix.WebApi.Controllers
 {
     public class ObrovoPointController : ApiController
     {
-        private IObrovoPointServive obrovoPointServive = BLLContainer.Container.Resolve<IObrovoPointServive>();
+        private IObrovoPointService obrovoPointService = BLLContainer.Container.Resolve<IObrovoPointService>();
 
         [HttpPost]
         public ResultModel<List<ObrovoPoint>> GetAll(Model.Request.ObrovoPointQuery request)
@@ -34,7 +34,7 @@ namespace SyleNix.WebApi.Controllers
             }
             try
             {
-                data = obrovoPointServive.GetModelsByPage<int>(pageSize, page, isOrderByDescending, order, exp_query, out total).ToList();
+                data = obrovoPointService.GetModelsByPage<int>(pageSize, page, isOrderByDescending, order, exp_query, out total).ToList();
             }
             catch (Exception ex)
             {

@@ -5,7 +5,7 @@ using SyleNix.Model.Entity;
 
 namespace SyleNix.BLL
 {
-    public class ObrovoPointServive : BaseService<ObrovoPoint>, IObrovoPointServive
+    public class ObrovoPointService : BaseService<ObrovoPoint>, IObrovoPointService
     {
         private IObrovoPointDAL ObrovoPointDAL = Container.Resolve<IObrovoPointDAL>();
         public override void SetDal()

@@ -1,0 +1,8 @@
+using SyleNix.Model.Entity;
+
+namespace SyleNix.IBLL
+{
+    public interface IObrovoPointService : IBaseService<ObrovoPoint>
+    {
+    }
+}

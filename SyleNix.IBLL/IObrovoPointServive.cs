@@ -1,8 +1,0 @@
-using SyleNix.Model.Entity;
-
-namespace SyleNix.IBLL
-{
-    public interface IObrovoPointServive : IBaseService<ObrovoPoint>
-    {
-    }
-}
