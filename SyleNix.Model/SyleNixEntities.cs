@@ -49,11 +49,7 @@ namespace SyleNix.Model
 
         public virtual DbSet<Methane> Methane { get; set; }
 
-        /// <summary>
-        /// The property name differs from the entity name, so queries use InfrareLog rather than
-        /// InfraredLog.
-        /// </summary>
-        public virtual DbSet<InfraredLog> InfrareLog { get; set; }
+        public virtual DbSet<InfraredLog> InfraredLog { get; set; }
 
         public virtual DbSet<MethaneLog> MethaneLog { get; set; }
 

@@ -26,7 +26,7 @@ namespace SyleNix.WebApi.Controllers
         private IInfraredLogService infraredLogService = BLLContainer.Container.Resolve<IInfraredLogService>();
 
         [HttpPost]
-        public ResultModel<List<InfraredLog>> GetAll(Model.Request.InfrareLogQuery request)
+        public ResultModel<List<InfraredLog>> GetAll(Model.Request.InfraredLogQuery request)
         {
             int total;
             ResultModel<List<InfraredLog>> ret = new ResultModel<List<InfraredLog>>();

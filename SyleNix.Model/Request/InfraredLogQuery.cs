@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace SyleNix.Model.Request
 {
-    public class InfrareLogQuery : BaseQuery
+    public class InfraredLogQuery : BaseQuery
     {
         /// <summary>
         /// DeviceId and IsAlert are both optional filters.

@@ -1,12 +1,12 @@
 namespace SyleNix.Model.Response
 {
-    public class InfrareLogRes
+    public class InfraredLogRes
     {
         /// <summary>
         /// Flat view of InfraredLog, with times as strings and IsAlert non-nullable.
         /// </summary>
-        public string InfrareName { get; set; }
-        public string InfrarePoint { get; set; }
+        public string InfraredName { get; set; }
+        public string InfraredPoint { get; set; }
         public string Val { get; set; }
         public int IsAlert { get; set; }
         public string LimitMax { get; set; }
