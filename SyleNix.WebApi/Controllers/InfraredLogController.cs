@@ -34,7 +34,7 @@ namespace SyleNix.WebApi.Controllers
             int page = (request.Current > 0) ? (int)request.Current : 1;
             int pageSize = (request.PageSize > 0) ? (int)request.PageSize : 1000;
             Expression<Func<Model.Entity.InfraredLog, int>> order = (c) => c.Id;
-            Boolean isOrderByDescending = true;
+            Boolean isAsc = true;
             DateTime nowtime = System.DateTime.Now;
             DateTime? startTime = DateTime.MinValue;
             DateTime? endTime = DateTime.MaxValue;
@@ -68,7 +68,7 @@ namespace SyleNix.WebApi.Controllers
             try
             {
 
-                data = infraredLogService.GetModelsByPage<int>(pageSize, page, isOrderByDescending, order, exp_query, out total).ToList();
+                data = infraredLogService.GetModelsByPage<int>(pageSize, page, isAsc, order, exp_query, out total).ToList();
 
             }
             catch (Exception ex)

@@ -27,7 +27,7 @@ namespace SyleNix.WebApi.Controllers
             int page = (request.Current > 0) ? (int)request.Current : 1;
             int pageSize = (request.PageSize > 0) ? (int)request.PageSize : 1000;
             Expression<Func<Model.Entity.Methane, int>> order = (c) => c.Id;
-            Boolean isOrderByDescending = true;
+            Boolean isAsc = true;
             Expression<Func<Model.Entity.Methane, bool>> exp_query = (c => true);
             if (request.Site == 91)
             {
@@ -39,7 +39,7 @@ namespace SyleNix.WebApi.Controllers
             }
             try
             {
-                data = methaneService.GetModelsByPage<int>(pageSize, page, isOrderByDescending, order, exp_query, out total).ToList();
+                data = methaneService.GetModelsByPage<int>(pageSize, page, isAsc, order, exp_query, out total).ToList();
             }
             catch (Exception ex)
             {

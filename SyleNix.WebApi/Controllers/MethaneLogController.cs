@@ -43,7 +43,7 @@ namespace SyleNix.WebApi.Controllers
             int current = request.Current > 0 ? request.Current : 1;
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;
             Expression<Func<MethaneLog, int>> order = (c) => c.Id;
-            bool desc = true;
+            bool isAsc = true;
             DateTime nowTime = DateTime.Now;
             DateTime? startTime = DateTime.MinValue;
             DateTime? endTime = DateTime.MaxValue;
@@ -81,7 +81,7 @@ namespace SyleNix.WebApi.Controllers
 
             try
             {
-                list = methaneLogService.GetModelsByPage(pageSize, current, desc, order, filter, out count).ToList();
+                list = methaneLogService.GetModelsByPage(pageSize, current, isAsc, order, filter, out count).ToList();
             }
             catch (Exception ex)
             {

@@ -26,7 +26,7 @@ namespace SyleNix.WebApi.Controllers
             int page = (request.Current > 0) ? (int)request.Current : 1;
             int pageSize = (request.PageSize > 0) ? (int)request.PageSize : 1000;
             Expression<Func<Model.Entity.ObrovoPoint, int>> order = (c) => c.Id;
-            Boolean isOrderByDescending = true;
+            Boolean isAsc = true;
             Expression<Func<Model.Entity.ObrovoPoint, bool>> exp_query = (c=>true);
             if (request.Type!=null)
             {
@@ -34,7 +34,7 @@ namespace SyleNix.WebApi.Controllers
             }
             try
             {
-                data = obrovoPointService.GetModelsByPage<int>(pageSize, page, isOrderByDescending, order, exp_query, out total).ToList();
+                data = obrovoPointService.GetModelsByPage<int>(pageSize, page, isAsc, order, exp_query, out total).ToList();
             }
             catch (Exception ex)
             {

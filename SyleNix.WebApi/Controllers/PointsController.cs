@@ -35,7 +35,7 @@ namespace SyleNix.WebApi.Controllers
             int current = request.Current > 0 ? request.Current : 1;
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;
             Expression<Func<Points, int>> order = (c) => c.Id;
-            bool desc = true;
+            bool isAsc = true;
             
             Expression<Func<Points, bool>> filter = (c) => true;
             if (request.Parameter != null)
@@ -50,7 +50,7 @@ namespace SyleNix.WebApi.Controllers
 
             try
             {
-                list = pointsService.GetModelsByPage(pageSize, current, desc, order, filter, out count).ToList();
+                list = pointsService.GetModelsByPage(pageSize, current, isAsc, order, filter, out count).ToList();
             }
             catch (Exception ex)
             {

@@ -33,13 +33,13 @@ namespace SyleNix.WebApi.Controllers
             int current = request.Current > 0 ? request.Current : 1;
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;
             Expression<Func<PollingSet, string>> order = (c) => c.StartTime;
-            bool desc = true;
+            bool isAsc = true;
 
             Expression<Func<PollingSet, bool>> filter = (c) => true;
 
             try
             {
-                PollingSetAll = pollingSetService.GetModelsByPage(pageSize, current, desc, order, filter, out count).ToList();
+                PollingSetAll = pollingSetService.GetModelsByPage(pageSize, current, isAsc, order, filter, out count).ToList();
             }
             catch (Exception ex)
             {

@@ -31,7 +31,7 @@ namespace SyleNix.WebApi.Controllers
             int current = request.Current > 0 ? request.Current : 1;//当前页
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;//页大小
             Expression<Func<PowerRobot, int>> order = u => u.Id;
-            bool isOrder = true;
+            bool isAsc = true;
 
             var startTime = DateTime.MinValue;
             var endTime = DateTime.MaxValue;
@@ -54,7 +54,7 @@ namespace SyleNix.WebApi.Controllers
 
             try
             {
-                muMsgs = powerRobotService.GetModelsByPage(pageSize, current, isOrder, order, where, out totalCount).ToList();
+                muMsgs = powerRobotService.GetModelsByPage(pageSize, current, isAsc, order, where, out totalCount).ToList();
 
             }
             catch (Exception ex)

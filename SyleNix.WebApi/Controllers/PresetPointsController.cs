@@ -30,7 +30,7 @@ namespace SyleNix.WebApi.Controllers
             int current = request.Current > 0 ? request.Current : 1;//当前页
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;//页大小
             Expression<Func<PresetPoints, string>> order = u => u.PointNo;
-            bool isOrder = true;
+            bool isAsc = true;
 
 
             Expression<Func<PresetPoints, bool>> where = c => true;
@@ -64,7 +64,7 @@ namespace SyleNix.WebApi.Controllers
             try
             {
 
-                muMsgs = presetPointsService.GetModelsByPage(pageSize, current, isOrder, order, where, out totalCount).ToList();
+                muMsgs = presetPointsService.GetModelsByPage(pageSize, current, isAsc, order, where, out totalCount).ToList();
                 var infraredResult = infraredService.GetModels(x => true).ToList();
                 var infraredResult_methane = methaneService.GetModels(x => true).ToList();
 

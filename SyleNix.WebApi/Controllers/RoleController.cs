@@ -28,12 +28,12 @@ namespace SyleNix.WebApi.Controllers
             int current = request.Current > 0 ? request.Current : 1;//当前页
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;//页大小
             Expression<Func<Role, int>> order = u => u.Id;
-            bool isOrder = true;
+            bool isAsc = true;
 
             Expression<Func<Role, bool>> where = c => true;
             try
             {
-                var list = roleService.GetModelsByPage(pageSize, current, isOrder, order, where, out totalCount).ToList();
+                var list = roleService.GetModelsByPage(pageSize, current, isAsc, order, where, out totalCount).ToList();
                 if (list != null && totalCount > 0)
                 {
                     var newList = list.Select(m =>
