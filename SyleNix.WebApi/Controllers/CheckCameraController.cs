@@ -24,10 +24,10 @@ namespace SyleNix.WebApi.Controllers
         public ResultModel<List<CheckCamera>> GetAll(CheckCameraQuery request)
         {
             var result = new ResultModel<List<CheckCamera>>();
-            var roleList = new List<CheckCamera>();
+            var list = new List<CheckCamera>();
             var current = request.Current > 0 ? request.Current : 1;
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;
-            Expression<Func<CheckCamera, int>> filed = c => (int)c.SortNo;
+            Expression<Func<CheckCamera, int>> order = c => (int)c.SortNo;
             bool isAsc = true;
             Expression<Func<CheckCamera, bool>> expression = c => true;
             if (request.Point != null)
@@ -37,7 +37,7 @@ namespace SyleNix.WebApi.Controllers
             int total;
             try
             {
-                roleList = checkCameraService.GetModelsByPage(pageSize, current, isAsc, filed, expression, out total).ToList();
+                list = checkCameraService.GetModelsByPage(pageSize, current, isAsc, order, expression, out total).ToList();
             }
             catch (Exception ex)
             {
@@ -47,7 +47,7 @@ namespace SyleNix.WebApi.Controllers
 
                 return result;
             }
-            result.data = roleList;
+            result.data = list;
             result.total = checkCameraService.GetNums(expression);
             return result;
         }

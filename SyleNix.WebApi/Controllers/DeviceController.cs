@@ -37,11 +37,11 @@ namespace SyleNix.WebApi.Controllers
             foreach (DataRow dr in sourceDT.Rows)
             {
                 var o = Activator.CreateInstance(t);
-                foreach (PropertyInfo pageInfo in t.GetProperties())
+                foreach (PropertyInfo propertyInfo in t.GetProperties())
                 {
                     try
                     {
-                        pageInfo.SetValue(o, dr[pageInfo.Name], null);
+                        propertyInfo.SetValue(o, dr[propertyInfo.Name], null);
                     }
                     catch (Exception)
                     {

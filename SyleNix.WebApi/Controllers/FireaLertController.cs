@@ -25,10 +25,10 @@ namespace SyleNix.WebApi.Controllers
         public ResultModel<List<FireaLert>> GetAll(FireaLertQuery request)
         {
             var result = new ResultModel<List<FireaLert>>();
-            var roleList = new List<FireaLert>();
+            var list = new List<FireaLert>();
             var current = request.Current > 0 ? request.Current : 1;
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;
-            Expression<Func<FireaLert, int>> filed = c => (int)c.Id;
+            Expression<Func<FireaLert, int>> order = c => (int)c.Id;
             bool isAsc = true;
             DateTime startTime = DateTime.MinValue;
             DateTime endTime = DateTime.MaxValue;
@@ -53,7 +53,7 @@ namespace SyleNix.WebApi.Controllers
             int total;
             try
             {
-                roleList = fireaLertService.GetModelsByPage(pageSize, current, isAsc, filed, expression, out total).ToList();
+                list = fireaLertService.GetModelsByPage(pageSize, current, isAsc, order, expression, out total).ToList();
             }
             catch (Exception ex)
             {
@@ -63,7 +63,7 @@ namespace SyleNix.WebApi.Controllers
 
                 return result;
             }
-            result.data = roleList;
+            result.data = list;
             result.total = fireaLertService.GetNums(expression);
             return result;
         }
@@ -101,21 +101,21 @@ namespace SyleNix.WebApi.Controllers
                 ISheet sheet = book.CreateSheet("sheet");
                 sheet.SetColumnWidth(6, 256 * 20);
 
-                IRow heard = sheet.CreateRow(0);
-                heard.CreateCell(0, CellType.String).SetCellValue("设备名称");
-                heard.CreateCell(1, CellType.String).SetCellValue("是否报警");
-                heard.CreateCell(2, CellType.String).SetCellValue("检测时间");
-                heard.CreateCell(3, CellType.String).SetCellValue("图片");
-                heard.CreateCell(4, CellType.String).SetCellValue("备注");
-                int count = 1;
+                IRow headerRow = sheet.CreateRow(0);
+                headerRow.CreateCell(0, CellType.String).SetCellValue("设备名称");
+                headerRow.CreateCell(1, CellType.String).SetCellValue("是否报警");
+                headerRow.CreateCell(2, CellType.String).SetCellValue("检测时间");
+                headerRow.CreateCell(3, CellType.String).SetCellValue("图片");
+                headerRow.CreateCell(4, CellType.String).SetCellValue("备注");
+                int rowIndex = 1;
                 foreach (var match in matchList)
                 {
-                    if (count > ushort.MaxValue)
+                    if (rowIndex > ushort.MaxValue)
                     {
                         break;
                     }
 
-                    IRow row = sheet.CreateRow(count++);
+                    IRow row = sheet.CreateRow(rowIndex++);
                     row.Height = 60 * 20;
                     row.CreateCell(0, CellType.String).SetCellValue(match.CameraName);
                     row.CreateCell(1, CellType.String).SetCellValue(match.IsAlert==1?"正常":"报警");

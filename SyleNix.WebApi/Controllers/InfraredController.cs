@@ -26,7 +26,7 @@ namespace SyleNix.WebApi.Controllers
             var list = new List<Infrared>();
             var current = request.Current > 0 ? request.Current : 1;
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;
-            Expression<Func<Infrared, int>> filed = c=>c.Id;
+            Expression<Func<Infrared, int>> order = c=>c.Id;
             bool isAsc = true;
             Expression<Func<Infrared, bool>> expression = c => true;
             if (request.Site==91)//泾阳
@@ -41,7 +41,7 @@ namespace SyleNix.WebApi.Controllers
             int total;
             try
             {
-                list = infraredService.GetModelsByPage(pageSize, current, isAsc, filed,expression,  out total).ToList();
+                list = infraredService.GetModelsByPage(pageSize, current, isAsc, order,expression,  out total).ToList();
             }
             catch (Exception ex)
             {

@@ -159,14 +159,14 @@ namespace SyleNix.WebApi.Controllers
                 row.CreateCell(5, CellType.String).SetCellValue("检测时间"); // 检测时间
                 row.CreateCell(6, CellType.String).SetCellValue("图片"); // 图片
                 row.CreateCell(7, CellType.String).SetCellValue("备注"); // 备注
-                int ti = 1;
+                int rowIndex = 1;
                 foreach (var log in list)
                 {
-                    if (ti > 65535)
+                    if (rowIndex > 65535)
                     {
                         break;
                     }
-                    row = sheet1.CreateRow(ti++);
+                    row = sheet1.CreateRow(rowIndex++);
                     row.Height = 20 * 60;
 
                     row.CreateCell(0, CellType.String).SetCellValue(log.MethaneName); // 设备名称
@@ -183,7 +183,7 @@ namespace SyleNix.WebApi.Controllers
                         byte[] bytes = ImageTool.GetFileData_local(log.ImgUrl);
                         int pictureIdx = book.AddPicture(bytes, PictureType.JPEG);
                         HSSFPatriarch patriarch = (HSSFPatriarch)sheet1.CreateDrawingPatriarch();
-                        HSSFClientAnchor anchor = new HSSFClientAnchor(0, 0, 0, 0, 6, ti - 1, 7, ti);
+                        HSSFClientAnchor anchor = new HSSFClientAnchor(0, 0, 0, 0, 6, rowIndex - 1, 7, rowIndex);
                         HSSFPicture pict = (HSSFPicture)patriarch.CreatePicture(anchor, pictureIdx);
                     }
                     catch

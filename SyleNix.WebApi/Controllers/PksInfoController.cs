@@ -24,7 +24,7 @@ namespace SyleNix.WebApi.Controllers
         public ResultModel<List<RealValueRes>> GetRealValue(RealValueReq request)
         {
             var result = new ResultModel<List<RealValueRes>>();
-            List<RealValueRes> reslish = new List<RealValueRes>();
+            List<RealValueRes> resList = new List<RealValueRes>();
             List<Points> points = pointsService.GetModels(x => true);
             if (request.Ids != null)
             {
@@ -43,10 +43,10 @@ namespace SyleNix.WebApi.Controllers
                     LimitMax = System.Convert.ToDouble(item.LimitMax),
                     LimitMin = System.Convert.ToDouble(item.LimitMin),
                 };
-                reslish.Add(resval);
+                resList.Add(resval);
             }
 
-            result.data = reslish;
+            result.data = resList;
             return result;
         }
 

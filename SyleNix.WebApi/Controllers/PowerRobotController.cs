@@ -27,7 +27,7 @@ namespace SyleNix.WebApi.Controllers
         {
             int totalCount;
             var result = new ResultModel<List<PowerRobot>>();
-            var muMsgs = new List<PowerRobot>();
+            var list = new List<PowerRobot>();
             int current = request.Current > 0 ? request.Current : 1;//当前页
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;//页大小
             Expression<Func<PowerRobot, int>> order = u => u.Id;
@@ -54,7 +54,7 @@ namespace SyleNix.WebApi.Controllers
 
             try
             {
-                muMsgs = powerRobotService.GetModelsByPage(pageSize, current, isAsc, order, where, out totalCount).ToList();
+                list = powerRobotService.GetModelsByPage(pageSize, current, isAsc, order, where, out totalCount).ToList();
 
             }
             catch (Exception ex)
@@ -65,7 +65,7 @@ namespace SyleNix.WebApi.Controllers
                 return result;
             }
 
-            result.data = muMsgs;
+            result.data = list;
             result.total = totalCount;
             result.code = 200;
 
@@ -76,7 +76,7 @@ namespace SyleNix.WebApi.Controllers
         public ResultModel<List<PowerRobot>> LastRecord(int type)
         {
             var result = new ResultModel<List<PowerRobot>>();
-            var muMsgs = new List<PowerRobot>();
+            var list = new List<PowerRobot>();
 
 
             Expression<Func<PowerRobot, bool>> where = w => true;
@@ -93,9 +93,9 @@ namespace SyleNix.WebApi.Controllers
 
             try
             {
-                muMsgs = powerRobotService.GetModels(where);
-                var maxNum = muMsgs.Select(p => p.Num).Max();
-                muMsgs = muMsgs.Where(p => p.Num == maxNum.Value).ToList();
+                list = powerRobotService.GetModels(where);
+                var maxNum = list.Select(p => p.Num).Max();
+                list = list.Where(p => p.Num == maxNum.Value).ToList();
             }
             catch (Exception ex)
             {
@@ -105,8 +105,8 @@ namespace SyleNix.WebApi.Controllers
                 return result;
             }
 
-            result.data = muMsgs;
-            result.total = muMsgs.Count();
+            result.data = list;
+            result.total = list.Count();
             result.code = 200;
 
             return result;
@@ -116,7 +116,7 @@ namespace SyleNix.WebApi.Controllers
         [HttpGet]
         public HttpResponseMessage Download([FromUri]DownQuery request)
         {
-            var muMsgs = new List<PowerRobot>();
+            var list = new List<PowerRobot>();
 
             var createTime = DateTime.Now;
             var startTime = TimeTool.GetTimeStartByType("Today", createTime);
@@ -138,7 +138,7 @@ namespace SyleNix.WebApi.Controllers
             }
             try
             {
-                muMsgs = powerRobotService.GetModels(where).ToList();
+                list = powerRobotService.GetModels(where).ToList();
 
                 NPOI.HSSF.UserModel.HSSFWorkbook hssfworkbook = new NPOI.HSSF.UserModel.HSSFWorkbook();
                 NPOI.SS.UserModel.ISheet sheet = hssfworkbook.CreateSheet("sheet");
@@ -154,7 +154,7 @@ namespace SyleNix.WebApi.Controllers
                 headerRow.CreateCell(6, NPOI.SS.UserModel.CellType.String).SetCellValue(@"图片");
                 headerRow.CreateCell(7, NPOI.SS.UserModel.CellType.String).SetCellValue(@"备注");
                 int rowIndex = 1;
-                foreach (var item in muMsgs)
+                foreach (var item in list)
                 {
                     if (rowIndex > 65535)
                     {

@@ -25,7 +25,7 @@ namespace SyleNix.WebApi.Controllers
         {
             int totalCount;
             var result = new ResultModel<List<PresetPointsRes>>();
-            var muMsgs = new List<PresetPoints>();
+            var list = new List<PresetPoints>();
             var resp = new List<PresetPointsRes>();
             int current = request.Current > 0 ? request.Current : 1;//当前页
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;//页大小
@@ -64,11 +64,11 @@ namespace SyleNix.WebApi.Controllers
             try
             {
 
-                muMsgs = presetPointsService.GetModelsByPage(pageSize, current, isAsc, order, where, out totalCount).ToList();
+                list = presetPointsService.GetModelsByPage(pageSize, current, isAsc, order, where, out totalCount).ToList();
                 var infraredResult = infraredService.GetModels(x => true).ToList();
-                var infraredResult_methane = methaneService.GetModels(x => true).ToList();
+                var methaneResult = methaneService.GetModels(x => true).ToList();
 
-                foreach (var item in muMsgs)
+                foreach (var item in list)
                 {
                     var model = new PresetPointsRes
                     {
@@ -87,7 +87,7 @@ namespace SyleNix.WebApi.Controllers
                     }
                     else
                     {
-                        model.DeviceName = infraredResult_methane.Where(x => x.Id == model.DeviceId).FirstOrDefault()?.MethaneName;
+                        model.DeviceName = methaneResult.Where(x => x.Id == model.DeviceId).FirstOrDefault()?.MethaneName;
                     }
                     resp.Add(model);
 

@@ -24,7 +24,7 @@ namespace SyleNix.WebApi.Controllers
         {
             int totalCount;
             var result = new ResultModel<List<RoleAdd>>();
-            var muMsgs = new List<RoleAdd>();
+            var roleList = new List<RoleAdd>();
             int current = request.Current > 0 ? request.Current : 1;//当前页
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;//页大小
             Expression<Func<Role, int>> order = u => u.Id;
@@ -46,7 +46,7 @@ namespace SyleNix.WebApi.Controllers
                         model.Remark = m.Remark;
                         return model;
                     });
-                    muMsgs = newList.ToList();
+                    roleList = newList.ToList();
                 }
 
             }
@@ -58,7 +58,7 @@ namespace SyleNix.WebApi.Controllers
                 return result;
             }
 
-            result.data = muMsgs;
+            result.data = roleList;
             result.total = totalCount;
             return result;
         }
@@ -66,7 +66,7 @@ namespace SyleNix.WebApi.Controllers
         [HttpPost]
         public ResultModel Add(RoleAdd model)
         {
-            var request = new Role
+            var role = new Role
             {
                 RoleCode = model.RoleCode,
                 RoleName = model.RoleName,
@@ -74,7 +74,7 @@ namespace SyleNix.WebApi.Controllers
                 Power = string.Join(",", model.Power.ToArray())
             };
             var result = new ResultModel();
-            roleService.Add(request);
+            roleService.Add(role);
             return result;
         }
 
@@ -92,7 +92,7 @@ namespace SyleNix.WebApi.Controllers
         {
 
             var result = new ResultModel();
-            var request = new Role
+            var role = new Role
             {
                 Id= model.Id,
                 RoleCode = model.RoleCode,
@@ -100,7 +100,7 @@ namespace SyleNix.WebApi.Controllers
                 Remark = model.Remark,
                 Power = string.Join(",", model.Power.ToArray())
             };
-            roleService.Update(request);
+            roleService.Update(role);
             return result;
         }
     }
