@@ -142,7 +142,7 @@ namespace SyleNix.WebApi.Controllers
             if (request.Type == 2 || request.Type == 999)//电力设备检测-低压
             {
                 var powerRobot = powerRobotService.GetModels(c => c.IsAlert >= 2 && c.RobotType == 2);
-                pieCheckItem.Add(CheckItems[1]["2"].ToString());
+                pieCheckItem.Add(CheckItems[1]["2"]);
                 Vdata vdata = new Vdata()
                 {
                     name = CheckItems[1]["2"],
@@ -153,7 +153,7 @@ namespace SyleNix.WebApi.Controllers
             if (request.Type == 3 || request.Type == 999)//电力设备检测-高压
             {
                 var powerRobot = powerRobotService.GetModels(c => c.IsAlert >= 2 && c.RobotType == 1);
-                pieCheckItem.Add(CheckItems[1]["1"].ToString());
+                pieCheckItem.Add(CheckItems[1]["1"]);
                 Vdata vdata = new Vdata()
                 {
                     name = CheckItems[1]["1"],
@@ -203,7 +203,7 @@ namespace SyleNix.WebApi.Controllers
             if (request.Type == 5 || request.Type == 999)
             {
                 var fireaLert = fireaLertService.GetModels(c => c.IsAlert >= 2);
-                pieCheckItem.Add(CheckItems[3]["1"].ToString());
+                pieCheckItem.Add(CheckItems[3]["1"]);
                 Vdata vdata = new Vdata()
                 {
                     name = CheckItems[3]["1"],
@@ -254,7 +254,7 @@ namespace SyleNix.WebApi.Controllers
                     var obrovoLogList = obrovoLogService.GetModels(expression).ToList();
                     var groupObrovoLog = obrovoLogList.GroupBy(d => new
                     {
-                        week = Convert.ToDateTime(d.Dt).DayOfWeek,
+                        week = d.Dt.DayOfWeek,
                         d.CheckType
                     })
                     .Select(g => new MyData
@@ -270,11 +270,11 @@ namespace SyleNix.WebApi.Controllers
                     //电力设备-低压
                     Expression<Func<PowerRobot, bool>> expression = c => c.IsAlert >= 2 && c.RobotType == 2;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[1]["2"].ToString());
+                    lineCheckItem.Add(CheckItems[1]["2"]);
                     var powerRobotList = powerRobotService.GetModels(expression).ToList();
                     var groupPowerRobot = powerRobotList.GroupBy(d => new
                     {
-                        week = Convert.ToDateTime(d.Dt).DayOfWeek
+                        week = d.Dt.DayOfWeek
                     })
                     .Select(g => new MyData
                     {
@@ -289,11 +289,11 @@ namespace SyleNix.WebApi.Controllers
                     //电力设备-高压
                     Expression<Func<PowerRobot, bool>> expression = c => c.IsAlert >= 2 && c.RobotType == 1;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[1]["1"].ToString());
+                    lineCheckItem.Add(CheckItems[1]["1"]);
                     var powerRobotList = powerRobotService.GetModels(expression).ToList();
                     var groupPowerRobot = powerRobotList.GroupBy(d => new
                     {
-                        week = Convert.ToDateTime(d.Dt).DayOfWeek
+                        week = d.Dt.DayOfWeek
                     })
                     .Select(g => new MyData
                     {
@@ -320,7 +320,7 @@ namespace SyleNix.WebApi.Controllers
                     var methaneLog = methaneLogService.GetModels(expression).ToList();
                     var groupMethaneLog = methaneLog.GroupBy(d => new
                     {
-                        week = Convert.ToDateTime(d.Dt).DayOfWeek
+                        week = d.Dt.DayOfWeek
                     })
                     .Select(g => new MyData
                     {
@@ -342,7 +342,7 @@ namespace SyleNix.WebApi.Controllers
                     var infraredLog = infraredLogService.GetModels(expression1).ToList();
                     var groupInfraredLog = infraredLog.GroupBy(d => new
                     {
-                        week = Convert.ToDateTime(d.Dt).DayOfWeek
+                        week = d.Dt.DayOfWeek
                     })
                     .Select(g => new MyData
                     {
@@ -357,11 +357,11 @@ namespace SyleNix.WebApi.Controllers
                     //消防预警
                     Expression<Func<FireaLert, bool>> expression = c => c.IsAlert >= 2;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[3]["1"].ToString());
+                    lineCheckItem.Add(CheckItems[3]["1"]);
                     var fireaLertList = fireaLertService.GetModels(expression).ToList();
                     var groupFireaLert = fireaLertList.GroupBy(d => new
                     {
-                        week = Convert.ToDateTime(d.Dt).DayOfWeek
+                        week = d.Dt.DayOfWeek
                     })
                     .Select(g => new MyData
                     {
@@ -416,7 +416,7 @@ namespace SyleNix.WebApi.Controllers
                     //电力设备-低压
                     Expression<Func<PowerRobot, bool>> expression = c => c.IsAlert >= 2 && c.RobotType == 2;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[1]["2"].ToString());
+                    lineCheckItem.Add(CheckItems[1]["2"]);
                     var powerRobot = powerRobotService.GetModels(expression).ToList();
                     var powerVdata = powerRobot.GroupBy(d => new
                     {
@@ -435,7 +435,7 @@ namespace SyleNix.WebApi.Controllers
                     //电力设备-高压
                     Expression<Func<PowerRobot, bool>> expression = c => c.IsAlert >= 2 && c.RobotType == 1;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[1]["1"].ToString());
+                    lineCheckItem.Add(CheckItems[1]["1"]);
                     var powerRobot = powerRobotService.GetModels(expression).ToList();
                     var powerVdata = powerRobot.GroupBy(d => new
                     {
@@ -503,7 +503,7 @@ namespace SyleNix.WebApi.Controllers
                     //消防预警
                     Expression<Func<FireaLert, bool>> expression = c => c.IsAlert >= 2;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[3]["1"].ToString());
+                    lineCheckItem.Add(CheckItems[3]["1"]);
                     var fireaLert = fireaLertService.GetModels(expression).ToList();
                     var fireaVdata = fireaLert.GroupBy(d => new
                     {
@@ -535,7 +535,7 @@ namespace SyleNix.WebApi.Controllers
                     var obrovoLogList = obrovoLogService.GetModels(expression).ToList();
                     var groupObrovoLog= obrovoLogList.GroupBy(d => new
                     {
-                        month = Convert.ToDateTime(d.Dt).Month,
+                        month = d.Dt.Month,
                         d.CheckType
                     })
                     .Select(g => new MyData
@@ -551,11 +551,11 @@ namespace SyleNix.WebApi.Controllers
                     //电力设备-低压
                     Expression<Func<PowerRobot, bool>> expression = c => c.IsAlert >= 2 && c.RobotType == 2;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[1]["2"].ToString());
+                    lineCheckItem.Add(CheckItems[1]["2"]);
                     var powerRobotList = powerRobotService.GetModels(expression).ToList();
                     var groupPowerRobot = powerRobotList.GroupBy(d => new
                     {
-                        month = Convert.ToDateTime(d.Dt).Month
+                        month = d.Dt.Month
                     })
                     .Select(g => new MyData
                     {
@@ -570,11 +570,11 @@ namespace SyleNix.WebApi.Controllers
                     //电力设备-高压
                     Expression<Func<PowerRobot, bool>> expression = c => c.IsAlert >= 2 && c.RobotType == 1;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[1]["1"].ToString());
+                    lineCheckItem.Add(CheckItems[1]["1"]);
                     var powerRobotList = powerRobotService.GetModels(expression).ToList();
                     var groupPowerRobot = powerRobotList.GroupBy(d => new
                     {
-                        month = Convert.ToDateTime(d.Dt).Month
+                        month = d.Dt.Month
                     })
                     .Select(g => new MyData
                     {
@@ -601,7 +601,7 @@ namespace SyleNix.WebApi.Controllers
                     var methaneLog = methaneLogService.GetModels(expression).ToList();
                     var groupMethaneLog = methaneLog.GroupBy(d => new
                     {
-                        month = Convert.ToDateTime(d.Dt).Month
+                        month = d.Dt.Month
                     })
                     .Select(g => new MyData
                     {
@@ -624,7 +624,7 @@ namespace SyleNix.WebApi.Controllers
                     var infraredLog = infraredLogService.GetModels(expression1).ToList();
                     var groupInfraredLog = infraredLog.GroupBy(d => new
                     {
-                        month = Convert.ToDateTime(d.Dt).Month
+                        month = d.Dt.Month
                     })
                     .Select(g => new MyData
                     {
@@ -639,11 +639,11 @@ namespace SyleNix.WebApi.Controllers
                     //消防预警
                     Expression<Func<FireaLert, bool>> expression = c => c.IsAlert >= 2;
                     expression = expression.And(c => c.Dt > startTime && c.Dt < endTime);
-                    lineCheckItem.Add(CheckItems[3]["1"].ToString());
+                    lineCheckItem.Add(CheckItems[3]["1"]);
                     var fireaLert = fireaLertService.GetModels(expression).ToList();
                     var groupFireaLert = fireaLert.GroupBy(d => new
                     {
-                        month = Convert.ToDateTime(d.Dt).Month
+                        month = d.Dt.Month
                     })
                     .Select(g => new MyData
                     {
