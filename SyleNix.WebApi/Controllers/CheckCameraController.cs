@@ -43,7 +43,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 result.code = 201;
                 result.msg = ex.Message;
-                LogHelper.WriteLog(System.Reflection.MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(System.Reflection.MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
 
                 return result;
             }

@@ -28,7 +28,7 @@ namespace SyleNix.WebApi.Controllers
             var list = new List<FireaLert>();
             var current = request.Current > 0 ? request.Current : 1;
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;
-            Expression<Func<FireaLert, int>> order = c => (int)c.Id;
+            Expression<Func<FireaLert, int>> order = c => c.Id;
             bool isAsc = true;
             DateTime startTime = DateTime.MinValue;
             DateTime endTime = DateTime.MaxValue;
@@ -59,7 +59,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 result.code = 201;
                 result.msg = ex.Message;
-                LogHelper.WriteLog(System.Reflection.MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(System.Reflection.MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
 
                 return result;
             }
@@ -140,7 +140,7 @@ namespace SyleNix.WebApi.Controllers
             catch (Exception ex)
             {
 
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
             }
             return null;
         }

@@ -31,11 +31,10 @@ namespace SyleNix.WebApi.Controllers
             int total;
             ResultModel<List<InfraredLog>> ret = new ResultModel<List<InfraredLog>>();
             List<Model.Entity.InfraredLog> data = new List<Model.Entity.InfraredLog>();
-            int page = (request.Current > 0) ? (int)request.Current : 1;
-            int pageSize = (request.PageSize > 0) ? (int)request.PageSize : 1000;
+            int page = (request.Current > 0) ? request.Current : 1;
+            int pageSize = (request.PageSize > 0) ? request.PageSize : 1000;
             Expression<Func<Model.Entity.InfraredLog, int>> order = (c) => c.Id;
             Boolean isAsc = true;
-            DateTime nowtime = System.DateTime.Now;
             DateTime? startTime = DateTime.MinValue;
             DateTime? endTime = DateTime.MaxValue;
             if (request.DateRange != null && request.DateRange.Count == 2)
@@ -75,7 +74,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 ret.code = 201;
                 ret.msg = ex.ToString();
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
                 return ret;
             }
 
@@ -168,7 +167,7 @@ namespace SyleNix.WebApi.Controllers
             }
             catch (Exception ex)
             {
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
             }
             return null;
         }

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Web.Http;
 using SyleNix.BLLContainer;
 using SyleNix.Common;
-using SyleNix.DAL;
 using SyleNix.IBLL;
 using SyleNix.Model.Entity;
 using SyleNix.Model.Request;
@@ -24,8 +23,8 @@ namespace SyleNix.WebApi.Controllers
             int total;
             ResultModel<List<Methane>> ret = new ResultModel<List<Methane>>();
             List<Model.Entity.Methane> data = new List<Model.Entity.Methane>();
-            int page = (request.Current > 0) ? (int)request.Current : 1;
-            int pageSize = (request.PageSize > 0) ? (int)request.PageSize : 1000;
+            int page = (request.Current > 0) ? request.Current : 1;
+            int pageSize = (request.PageSize > 0) ? request.PageSize : 1000;
             Expression<Func<Model.Entity.Methane, int>> order = (c) => c.Id;
             Boolean isAsc = true;
             Expression<Func<Model.Entity.Methane, bool>> exp_query = (c => true);
@@ -45,7 +44,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 ret.code = 201;
                 ret.msg = ex.ToString();
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
                 return ret;
             }
             ret.data = data;
@@ -70,7 +69,6 @@ namespace SyleNix.WebApi.Controllers
         public ResultModel Update(Methane model)
         {
             ResultModel ret = new ResultModel();
-            var db = DbContextFactory.Create();
             methaneService.Update(model);
             return ret;
         }

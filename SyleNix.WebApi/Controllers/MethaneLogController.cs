@@ -44,7 +44,6 @@ namespace SyleNix.WebApi.Controllers
             int pageSize = request.PageSize > 0 ? request.PageSize : 1000;
             Expression<Func<MethaneLog, int>> order = (c) => c.Id;
             bool isAsc = true;
-            DateTime nowTime = DateTime.Now;
             DateTime? startTime = DateTime.MinValue;
             DateTime? endTime = DateTime.MaxValue;
 
@@ -87,7 +86,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 result.code = 201;
                 result.msg = ex.ToString();
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
                 return result;
             }
 
@@ -182,9 +181,9 @@ namespace SyleNix.WebApi.Controllers
                     {
                         byte[] bytes = ImageTool.GetFileData_local(log.ImgUrl);
                         int pictureIdx = book.AddPicture(bytes, PictureType.JPEG);
-                        HSSFPatriarch patriarch = (HSSFPatriarch)sheet1.CreateDrawingPatriarch();
+                        IDrawing patriarch = sheet1.CreateDrawingPatriarch();
                         HSSFClientAnchor anchor = new HSSFClientAnchor(0, 0, 0, 0, 6, rowIndex - 1, 7, rowIndex);
-                        HSSFPicture pict = (HSSFPicture)patriarch.CreatePicture(anchor, pictureIdx);
+                        patriarch.CreatePicture(anchor, pictureIdx);
                     }
                     catch
                     {
@@ -209,7 +208,7 @@ namespace SyleNix.WebApi.Controllers
             }
             catch (Exception ex)
             {
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
             }
 
             return null;

@@ -31,11 +31,10 @@ namespace SyleNix.WebApi.Controllers
             int total;
             ResultModel<List<ObrovoLog>> ret = new ResultModel<List<ObrovoLog>>();
             List<Model.Entity.ObrovoLog> data = new List<Model.Entity.ObrovoLog>();
-            int page = (request.Current > 0) ? (int)request.Current : 1;
-            int pageSize = (request.PageSize > 0) ? (int)request.PageSize : 1000;
+            int page = (request.Current > 0) ? request.Current : 1;
+            int pageSize = (request.PageSize > 0) ? request.PageSize : 1000;
             Expression<Func<Model.Entity.ObrovoLog, int>> order = (c) => c.Id;
             Boolean isAsc = true;
-            DateTime nowtime = System.DateTime.Now;
             DateTime? startTime = DateTime.MinValue;
             DateTime? endTime = DateTime.MaxValue;
             if (request.DateRange != null && request.DateRange.Count == 2)
@@ -59,7 +58,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 ret.code = 201;
                 ret.msg = ex.ToString();
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
                 return ret;
             }
 
@@ -128,7 +127,7 @@ namespace SyleNix.WebApi.Controllers
                     {
                         var model = ImageTool.GetFileData_local(item.ImgUrl);
                         var index = workbook.AddPicture(model, PictureType.JPEG);
-                        var patriarch = (HSSFPatriarch)sheet.CreateDrawingPatriarch();
+                        var patriarch = sheet.CreateDrawingPatriarch();
                         var anchor = new HSSFClientAnchor(
                              dx1: 0, dy1: 0, dx2: 0, dy2: 0,
                              col1: 5, row1: rowIndex - 1,
@@ -136,7 +135,7 @@ namespace SyleNix.WebApi.Controllers
                         //当单元格比较小时，图片显示不全（因为图片是默认大小的）
                         // col2为图片的x右边界（通过列）、row2为图片的下边界
                         //row2需要+1 （让其下边界超过当前行，这样才能显示整行）
-                        var picture = (HSSFPicture)patriarch.CreatePicture(anchor, index);
+                        patriarch.CreatePicture(anchor, index);
                     }
                     catch
                     {
@@ -160,7 +159,7 @@ namespace SyleNix.WebApi.Controllers
             }
             catch (Exception ex)
             {
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
             }
             return null;
         }

@@ -23,8 +23,8 @@ namespace SyleNix.WebApi.Controllers
             int total;
             ResultModel<List<ObrovoPoint>> ret = new ResultModel<List<ObrovoPoint>>();
             List<Model.Entity.ObrovoPoint> data = new List<Model.Entity.ObrovoPoint>();
-            int page = (request.Current > 0) ? (int)request.Current : 1;
-            int pageSize = (request.PageSize > 0) ? (int)request.PageSize : 1000;
+            int page = (request.Current > 0) ? request.Current : 1;
+            int pageSize = (request.PageSize > 0) ? request.PageSize : 1000;
             Expression<Func<Model.Entity.ObrovoPoint, int>> order = (c) => c.Id;
             Boolean isAsc = true;
             Expression<Func<Model.Entity.ObrovoPoint, bool>> exp_query = (c=>true);
@@ -40,7 +40,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 ret.code = 201;
                 ret.msg = ex.ToString();
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
                 return ret;
             }
             ret.data = data;

@@ -31,14 +31,12 @@ namespace SyleNix.WebApi.Controllers
                 points = points.FindAll(x => request.Ids.Contains(x.Id));
             }
             
-            int nCountList = points.Count();
-            
             foreach (var item in points)
             {
                 RealValueRes resval = new RealValueRes
                 {
                     Id = item.Id,
-                    Value = System.Math.Round(ModbusTool.ReadFloat2(item.Address, (int)item.Type.Value), 2),
+                    Value = System.Math.Round(ModbusTool.ReadFloat2(item.Address, item.Type.Value), 2),
                     Unit = item.Unit,
                     LimitMax = System.Convert.ToDouble(item.LimitMax),
                     LimitMin = System.Convert.ToDouble(item.LimitMin),

@@ -45,7 +45,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 result.code = 201;
                 result.msg = ex.Message;
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
                 return result;
             }
 

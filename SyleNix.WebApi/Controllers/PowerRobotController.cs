@@ -61,7 +61,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 result.code = 201;
                 result.msg = ex.ToString();
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
                 return result;
             }
 
@@ -101,7 +101,7 @@ namespace SyleNix.WebApi.Controllers
             {
                 result.code = 201;
                 result.msg = ex.ToString();
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
                 return result;
             }
 
@@ -174,11 +174,11 @@ namespace SyleNix.WebApi.Controllers
                         var imageData = ImageTool.GetFileData_local(item.ImgUrl);
                         var pictureIdx = hssfworkbook.AddPicture(imageData, NPOI.SS.UserModel.PictureType.JPEG);
 
-                        NPOI.HSSF.UserModel.HSSFPatriarch patriarch = (NPOI.HSSF.UserModel.HSSFPatriarch)sheet.CreateDrawingPatriarch();
+                        NPOI.SS.UserModel.IDrawing patriarch = sheet.CreateDrawingPatriarch();
                         NPOI.HSSF.UserModel.HSSFClientAnchor anchor = new NPOI.HSSF.UserModel.HSSFClientAnchor(0, 0, 0, 0, 6, rowIndex - 1, 7, rowIndex);
                         
 
-                        NPOI.HSSF.UserModel.HSSFPicture pict = (NPOI.HSSF.UserModel.HSSFPicture)patriarch.CreatePicture(anchor, pictureIdx);
+                        patriarch.CreatePicture(anchor, pictureIdx);
                     }
                     catch
                     {
@@ -206,7 +206,7 @@ namespace SyleNix.WebApi.Controllers
             }
             catch (Exception ex)
             {
-                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message.ToString(), ex);
+                LogHelper.WriteLog(MethodBase.GetCurrentMethod().Name + ":" + ex.Message, ex);
             }
             return null;
         }
