@@ -133,7 +133,7 @@ namespace SyleNix.WebApi.Controllers
                 int rowIndex = 1;
                 foreach (var item in dbdata)
                 {
-                    if (rowIndex > 65535)
+                    if (rowIndex > ushort.MaxValue)
                     {
                         break;
                     }

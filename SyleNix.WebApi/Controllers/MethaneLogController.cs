@@ -161,7 +161,7 @@ namespace SyleNix.WebApi.Controllers
                 int rowIndex = 1;
                 foreach (var log in list)
                 {
-                    if (rowIndex > 65535)
+                    if (rowIndex > ushort.MaxValue)
                     {
                         break;
                     }

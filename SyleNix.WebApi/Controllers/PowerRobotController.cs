@@ -156,7 +156,7 @@ namespace SyleNix.WebApi.Controllers
                 int rowIndex = 1;
                 foreach (var item in list)
                 {
-                    if (rowIndex > 65535)
+                    if (rowIndex > ushort.MaxValue)
                     {
                         break;
                     }
