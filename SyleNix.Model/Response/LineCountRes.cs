@@ -22,7 +22,7 @@ namespace SyleNix.Model.Response
     /// <summary>
     /// A count for one name on one day.
     /// </summary>
-    public class MyData
+    public class DayCount
     {
         public string name { get; set; }
         public string day { get; set; }

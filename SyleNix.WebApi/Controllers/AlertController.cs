@@ -235,7 +235,7 @@ namespace SyleNix.WebApi.Controllers
             List<string> Xaxis = new List<string>();
             List<Ldata> lineCountData = new List<Ldata>();
             //逐个走查询所有数据列表
-            List<MyData> myDataList = new List<MyData>();
+            List<DayCount> dayCountList = new List<DayCount>();
             if (request.TimeType == 1)//最近一周，生成七天
             {
                 var startTime = TimeTool.GetTimeStartByType("Week", dt).Value;
@@ -257,13 +257,13 @@ namespace SyleNix.WebApi.Controllers
                         week = d.Dt.DayOfWeek,
                         d.CheckType
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(g.Key.week),
                         name = g.Key.CheckType,
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupObrovoLog);
+                    dayCountList.AddRange(groupObrovoLog);
                 }
                 if (request.Type == 2 || request.Type == 999)//电力设备检测-低压
                 {
@@ -276,13 +276,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         week = d.Dt.DayOfWeek
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(g.Key.week),
                         name = CheckItems[1]["2"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupPowerRobot);
+                    dayCountList.AddRange(groupPowerRobot);
                 }
                 if (request.Type == 3 || request.Type == 999)//电力设备检测-高压
                 {
@@ -295,13 +295,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         week = d.Dt.DayOfWeek
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(g.Key.week),
                         name = CheckItems[1]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupPowerRobot);
+                    dayCountList.AddRange(groupPowerRobot);
                 }
                 if (request.Type == 4 || request.Type == 999)
                 {
@@ -322,13 +322,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         week = d.Dt.DayOfWeek
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(g.Key.week),
                         name = CheckItems[2]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupMethaneLog);
+                    dayCountList.AddRange(groupMethaneLog);
                     Expression<Func<InfraredLog, bool>> expression1 = c => c.IsAlert >= 2;
                     expression1 = expression1.And(c => c.Dt > startTime && c.Dt < endTime);
                     if (request.Site == 91)
@@ -344,13 +344,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         week = d.Dt.DayOfWeek
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(g.Key.week),
                         name = CheckItems[2]["2"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupInfraredLog);
+                    dayCountList.AddRange(groupInfraredLog);
                 }
                 if (request.Type == 5 || request.Type == 999)
                 {
@@ -363,13 +363,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         week = d.Dt.DayOfWeek
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(g.Key.week),
                         name = CheckItems[3]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupFireaLert);
+                    dayCountList.AddRange(groupFireaLert);
                 }
             }
             if (request.TimeType == 2 || request.TimeType == 4)//自定义查询，日期查询生成自然天
@@ -403,13 +403,13 @@ namespace SyleNix.WebApi.Controllers
                         d.Dt.Date,
                         d.CheckType
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = g.Key.Date.ToString("d"),
                         name = g.Key.CheckType,
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(obrovoVdata);
+                    dayCountList.AddRange(obrovoVdata);
                 }
                 if (request.Type == 2 || request.Type == 999)//电力设备检测-低压
                 {
@@ -422,13 +422,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         d.Dt.Date
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = g.Key.Date.ToString("d"),
                         name = CheckItems[1]["2"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(powerVdata);
+                    dayCountList.AddRange(powerVdata);
                 }
                 if (request.Type == 3 || request.Type == 999)//电力设备检测-高压
                 {
@@ -441,13 +441,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         d.Dt.Date
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = g.Key.Date.ToString("d"),
                         name = CheckItems[1]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(powerVdata);
+                    dayCountList.AddRange(powerVdata);
                 }
                 if (request.Type == 4 || request.Type == 999)
                 {
@@ -468,13 +468,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         d.Dt.Date
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = g.Key.Date.ToString("d"),
                         name = CheckItems[2]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(methaneVdata);
+                    dayCountList.AddRange(methaneVdata);
                     Expression<Func<InfraredLog, bool>> expression1 = c => c.IsAlert >= 2;
                     expression1 = expression1.And(c => c.Dt > startTime && c.Dt < endTime);
                     if (request.Site == 91)
@@ -490,13 +490,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         d.Dt.Date
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = g.Key.Date.ToString("d"),
                         name = CheckItems[2]["2"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(infraredVdata);
+                    dayCountList.AddRange(infraredVdata);
                 }
                 if (request.Type == 5 || request.Type == 999)
                 {
@@ -509,13 +509,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         d.Dt.Date
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = g.Key.Date.ToString("d"),
                         name = CheckItems[3]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(fireaVdata);
+                    dayCountList.AddRange(fireaVdata);
                 }
             }
             if (request.TimeType == 3)//年
@@ -538,13 +538,13 @@ namespace SyleNix.WebApi.Controllers
                         month = d.Dt.Month,
                         d.CheckType
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = g.Key.CheckType,
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupObrovoLog);
+                    dayCountList.AddRange(groupObrovoLog);
                 }
                 if (request.Type == 2 || request.Type == 999)//电力设备检测-低压
                 {
@@ -557,13 +557,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         month = d.Dt.Month
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[1]["2"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupPowerRobot);
+                    dayCountList.AddRange(groupPowerRobot);
                 }
                 if (request.Type == 3 || request.Type == 999)//电力设备检测-高压
                 {
@@ -576,13 +576,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         month = d.Dt.Month
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[1]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupPowerRobot);
+                    dayCountList.AddRange(groupPowerRobot);
                 }
                 if (request.Type == 4 || request.Type == 999)
                 {
@@ -603,13 +603,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         month = d.Dt.Month
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[2]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupMethaneLog);
+                    dayCountList.AddRange(groupMethaneLog);
 
                     Expression<Func<InfraredLog, bool>> expression1 = c => c.IsAlert >= 2;
                     expression1 = expression1.And(c => c.Dt > startTime && c.Dt < endTime);
@@ -626,13 +626,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         month = d.Dt.Month
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[2]["2"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupInfraredLog);
+                    dayCountList.AddRange(groupInfraredLog);
                 }
                 if (request.Type == 5 || request.Type == 999)
                 {
@@ -645,13 +645,13 @@ namespace SyleNix.WebApi.Controllers
                     {
                         month = d.Dt.Month
                     })
-                    .Select(g => new MyData
+                    .Select(g => new DayCount
                     {
                         day = startTime.AddMonths(g.Key.month - 1).ToString("MMM"),
                         name = CheckItems[3]["1"],
                         number = g.Count()
                     }).ToList();
-                    myDataList.AddRange(groupFireaLert);
+                    dayCountList.AddRange(groupFireaLert);
                 }
             }
 
@@ -665,10 +665,10 @@ namespace SyleNix.WebApi.Controllers
                 List<int> dataList = new List<int>();
                 foreach (var day in Xaxis)
                 {
-                    var myData = myDataList.Where(x => x.name == type && day == x.day);
-                    if (myData.Count() > 0)
+                    var dayCount = dayCountList.Where(x => x.name == type && day == x.day);
+                    if (dayCount.Count() > 0)
                     {
-                        dataList.Add(myData.First().number);
+                        dataList.Add(dayCount.First().number);
                     }
                     else
                     {
