@@ -115,7 +115,5 @@ namespace SyleNix.BLL
         {
             return Dal.SqlQuery(sql);
         }
-
-        static readonly object SequenceLock = new object();
     }
 }
